@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using NextMIDI110;
+using NextMIDI110.DataElement;
+using NextMIDI110.Data;
+
+namespace DefaultEffector
+{
+    public class AutoLength : IEffector
+    {
+        INextMIDI nextmidi;
+        #region IEffector メンバ
+
+        /// <summary>
+        /// Without a host there is no selection to read, so this does nothing.
+        /// </summary>
+        public void Execute()
+        {
+            if (nextmidi == null) { return; }
+
+            NextMIDIData[] data = nextmidi.DataSelect.GetSelectedData();
+            List<NextMIDIData> dataList = new List<NextMIDIData>(data);
+            // Only note events are kept, in the order GetSelectedData returns them.
+            NextMIDINote[] nlist = dataList.FindAll(GeneralDelegate
+                .GetTypePredicator(typeof(NextMIDINote))).ConvertAll<NextMIDINote>
+                (GeneralDelegate.GetSimpleConverter<NextMIDINote>()).ToArray();
+
+            if (nlist == null) { return; }
+
+            // Each note is stretched to the next note's start. For notes at ticks 0, 480 and 960,
+            // the first two get length 480. The last note keeps its length, and with fewer than
+            // two notes nothing changes.
+            for (int i = 0; i < nlist.Length - 1; i++)
+            {
+                nlist[i].TickLen = nlist[i + 1].Tick - nlist[i].Tick;
+            }
+        }
+
+        public INextMIDI Master
+        {
+            set { nextmidi = value; }
+        }
+
+        public string Title
+        {
+            get { return "ノート長の自動調整"; }
+        }
+
+        #endregion
+    }
+
+
+}
