@@ -33,9 +33,9 @@ namespace NextMIDI_110
                     PCCData pSet = new PCCData();
                     // DataName is the file name without its last extension, e.g. "C:\x\Swell.pcc"
                     // gives "Swell". The name must contain a '.', or Substring throws.
-                    string[] PCCFN = FilePath.Split('\\');
+                    string[] PCCFN = FilePath.Split('\\', '/');
                     string Dfn =
-                        PCCFN[FilePath.Split('\\').Length - 1];
+                        PCCFN[FilePath.Split('\\', '/').Length - 1];
                     pSet.DataName = Dfn.Substring(0, Dfn.LastIndexOf('.'));
 
                     // The ID comes from pcckey and not from the file, so loading the same file

@@ -134,10 +134,10 @@ namespace PCCEditor
 					{
 						PCCData tPCCData=new PCCData();
 						//PCC名を生成
-						string[] PCCTextSplitter=FilePath.Split(new char[]{'\\'});
+						string[] PCCTextSplitter=FilePath.Split(new char[]{'\\','/'});
 						// The curve name is the file name without its last extension, for example
 						// "C:\a\Wave.x.pcc" gives "Wave.x".
-						string PCCName=PCCTextSplitter[FilePath.Split(new char[]{'\\'}).Length-1];
+						string PCCName=PCCTextSplitter[FilePath.Split(new char[]{'\\','/'}).Length-1];
 						tPCCData.DataName=PCCName.Substring(0,PCCName.LastIndexOf('.'));
 
 						tPCCData.ASource=tReader.ReadString();

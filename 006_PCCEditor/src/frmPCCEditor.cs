@@ -2058,7 +2058,7 @@ namespace PCCEditor
 		/// <summary>
 		/// The diagram image is loaded from the data folder when the form is created.
 		/// </summary>
-		private Bitmap PCCDiagram = new Bitmap(Application.StartupPath + "\\data\\system\\pcceditor.png");
+		private Bitmap PCCDiagram = new Bitmap(Path.Combine(Application.StartupPath, "data", "system", "pcceditor.png"));
 
 		/// <summary>
 		/// This names the node shown in the three preview panels. Its values must match the case

@@ -18,7 +18,7 @@ namespace NextMIDI110.DataElement
         {
             get
             {
-                return (Int32)MIDIDataType.ChannelPressure;
+                return (Int32)DataType.MIDICHPress;
             }
         }
 

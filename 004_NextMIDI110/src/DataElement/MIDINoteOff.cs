@@ -15,7 +15,7 @@ namespace NextMIDI110.DataElement
         {
             get
             {
-                return (Int32)MIDIDataType.NoteOff;
+                return (Int32)DataType.MIDINoteOff;
             }
         }
 

@@ -1,0 +1,10 @@
+using System;
+
+namespace NextMIDI110
+{
+	/// <summary>
+	/// パーセンテイジーカウンター
+	/// </summary>
+	public interface IPCC {
+	}
+}
