@@ -1,5 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Timers;
 using System.Windows.Forms;
+using NextMIDI110;
+using NextMIDI110.DataElement;
 
 namespace NextMIDI_110 {
     /// <summary>
@@ -184,5 +190,229 @@ namespace NextMIDI_110 {
         private byte rgbGreen;
         private byte rgbRed;
         private byte rgbReserved;
+    }
+
+    /// <summary>
+    /// Win32 LOGFONT (ANSI), for CreateFontIndirect.
+    /// </summary>
+    public struct LOGFONT {
+        public int lfHeight;
+        public int lfWidth;
+        public int lfEscapement;
+        public int lfOrientation;
+        public int lfWeight;
+        public byte lfItalic;
+        public byte lfUnderline;
+        public byte lfStrikeOut;
+        public byte lfCharSet;
+        public byte lfOutPrecision;
+        public byte lfClipPrecision;
+        public byte lfQuality;
+        public byte lfPitchAndFamily;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+        public string lfFaceName;
+    }
+
+    /// <summary>
+    /// Win32 PAINTSTRUCT. BeginPaint writes into it, so the layout must match exactly.
+    /// </summary>
+    public struct PAINTSTRUCT {
+        public IntPtr hdc;
+        public int fErase;
+        public RECT rcPaint;
+        public int fRestore;
+        public int fIncUpdate;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
+        public byte[] rgbReserved;
+    }
+
+    /// <summary>
+    /// MIDIのバイト列と内部データ(NextMIDIData)の変換を行うクラスです。
+    /// </summary>
+    public class MIDIDataManager {
+        /// <summary>
+        /// 変換表の1行。登録された型1つ分。
+        /// </summary>
+        private class ConvertEntry {
+            /// <summary>
+            /// ConvertFromMIDI compares this instance's ReadFormat with Format on every call, because
+            /// a format can change at run time (NextMIDIProgram.CombineMLSB, set in frmOption).
+            /// </summary>
+            public NextMIDIData Sample;
+            public Type ItemType;
+            public string Format;
+            /// <summary>
+            /// Format anchored at both ends, so only a match of the whole hex string counts.
+            /// </summary>
+            public Regex Matcher;
+            public int FixedDigits;
+        }
+
+        private DataManager p_DataManager;
+
+        /// <summary>
+        /// The table is replaced whole, never changed in place, so a conversion running on
+        /// another thread keeps a consistent copy.
+        /// </summary>
+        private ConvertEntry[] p_Table = new ConvertEntry[0];
+
+        private RegexList p_RegexList = new RegexList();
+
+        public DataManager DataManagerSlot {
+            set {
+                this.p_DataManager = value;
+            }
+        }
+
+        /// <summary>
+        /// 結合用の正規表現のキャッシュ(CombineFormatの文字列で検索)。
+        /// </summary>
+        public RegexList InternalRegexList {
+            get {
+                return this.p_RegexList;
+            }
+        }
+
+        /// <summary>
+        /// Builds the conversion table from every type registered in the DataManager, plug-in
+        /// types included, so it must run after the last AddType.
+        /// Where two ReadFormats overlap (MIDICC and NextMIDIProgram's bank select, MIDIExclusive
+        /// and a plug-in's fixed SysEx such as GM Reset), the more specific one must be tried
+        /// first. Specificity is the number of hex digits the format fixes: the digits written
+        /// outside [...] classes and {...} counts. More fixed digits are tried first; equal
+        /// counts keep the AddType order.
+        /// </summary>
+        public void InitSetting() {
+            List<ConvertEntry> table = new List<ConvertEntry>();
+            DataTypeInfo[] info = this.p_DataManager.GetTypeInfoList();
+            if (info != null) {
+                for (int i = 0; i < info.Length; i++) {
+                    NextMIDIData sample = this.p_DataManager.GetInstanceByTypeID(info[i].TypeID);
+                    if (sample == null) {
+                        continue;
+                    }
+                    string format = sample.ReadFormat;
+                    // A type without a ReadFormat is never made from MIDI bytes.
+                    if (string.IsNullOrEmpty(format)) {
+                        continue;
+                    }
+                    ConvertEntry entry = new ConvertEntry();
+                    entry.Sample = sample;
+                    entry.ItemType = sample.GetType();
+                    entry.Format = format;
+                    entry.Matcher = new Regex("^(?:" + format + ")$", RegexOptions.Compiled);
+                    entry.FixedDigits = CountFixedDigits(format);
+                    int pos = 0;
+                    while (pos < table.Count && table[pos].FixedDigits >= entry.FixedDigits) {
+                        pos++;
+                    }
+                    table.Insert(pos, entry);
+                }
+            }
+            this.p_Table = table.ToArray();
+        }
+
+        /// <summary>
+        /// Counts the hex digits of a ReadFormat that stand for themselves, e.g. 1 for
+        /// "B[0-9A-F]([0-7][0-9A-F]){2}" and 12 for "F07E7F0901F7".
+        /// </summary>
+        private static int CountFixedDigits(string format) {
+            int count = 0;
+            for (int i = 0; i < format.Length; i++) {
+                char c = format[i];
+                if (c == '\\') {
+                    i++;
+                } else if (c == '[') {
+                    i = format.IndexOf(']', i);
+                } else if (c == '{') {
+                    i = format.IndexOf('}', i);
+                } else if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'F')) {
+                    count++;
+                }
+                if (i < 0) {
+                    break;
+                }
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// MIDIのバイト列から、ReadFormatが一致する登録型のデータを作ります。
+        /// RequireCombine is what BuildFromMIDI returned: true when the data waits for partner
+        /// messages (note on, bank select). Bytes that no type reads (a note off) give no data
+        /// and RequireCombine true: they are only ever read as the partner of another item, and
+        /// ConvertToInternalData gives their single-message element.
+        /// </summary>
+        public ConvertResult ConvertFromMIDI(byte[] data) {
+            ConvertResult ret = new ConvertResult();
+            string hex = NMMath.BytesToHexStr(data);
+            ConvertEntry[] table = this.p_Table;
+            // A changed ReadFormat rebuilds the table, so the new format and its order apply.
+            for (int i = 0; i < table.Length; i++) {
+                if (table[i].Sample.ReadFormat != table[i].Format) {
+                    InitSetting();
+                    table = this.p_Table;
+                    break;
+                }
+            }
+            for (int i = 0; i < table.Length; i++) {
+                if (table[i].Matcher.IsMatch(hex)) {
+                    NextMIDIData result = (NextMIDIData)Activator.CreateInstance(table[i].ItemType);
+                    ret.RequireCombine = result.BuildFromMIDI(data);
+                    ret.ResultData = result;
+                    return ret;
+                }
+            }
+            ret.RequireCombine = true;
+            return ret;
+        }
+
+        /// <summary>
+        /// 1つのMIDIメッセージをそのまま表す要素を、ステータスバイトで選んで作ります。結合はしません。
+        /// </summary>
+        public NextMIDIData ConvertToInternalData(byte[] data) {
+            NextMIDIData ret;
+            switch (data[0] & 0xF0) {
+                case 0x80:
+                    ret = new MIDINoteOff();
+                    break;
+                case 0x90:
+                    // Velocity 0 is a note off; it becomes one with velocity 64, as MIDIReader
+                    // does for files. MIDINoteOn cannot hold velocity 0.
+                    if (data[2] == 0) {
+                        ret = new MIDINoteOff();
+                        ret.BuildFromMIDI(new byte[] { (byte)(0x80 | (data[0] & 0x0F)), data[1], 64 });
+                        return ret;
+                    }
+                    ret = new MIDINoteOn();
+                    break;
+                case 0xA0:
+                    ret = new MIDIPKPress();
+                    break;
+                case 0xB0:
+                    ret = new MIDICC();
+                    break;
+                case 0xC0:
+                    // MIDIProgram has no BuildFromMIDI of its own.
+                    MIDIProgram program = new MIDIProgram();
+                    program.CH = (byte)(data[0] & 0x0F);
+                    program.Program = data[1];
+                    return program;
+                case 0xD0:
+                    ret = new MIDICHPress();
+                    break;
+                case 0xE0:
+                    ret = new MIDIPitch();
+                    break;
+                default:
+                    if (data[0] != 0xF0) {
+                        return null;
+                    }
+                    ret = new MIDIExclusive();
+                    break;
+            }
+            ret.BuildFromMIDI(data);
+            return ret;
+        }
     }
 }

@@ -8,8 +8,6 @@ using NextMIDI_110.Data;
 using NextMIDI_110;
 using NextMIDI110;
 using NextMIDI110.DataElement;
-using NextMIDI110.Device.MIDI;
-using NextMIDI110.Plugin;
 
 namespace NextMIDI_110
 {

@@ -85,7 +85,7 @@ namespace NextMIDI_110
             if (p_DataSelect == null) return;
             if (p_MIDIData == null) return;
 
-            if (e.ReceiveData.DType != DType.NoteOn) return;
+            if (e.ReceiveData.DType != DataType.MIDINoteOn) return;
 
             try
                 {

@@ -469,7 +469,7 @@ namespace NextMIDI_110.Data
                     }
 
                     // トラック長を取得
-                    int TrackLen = mfr.ReadTrackLength();
+                    int TrackLen = (int)mfr.ReadTrackLength();
 
                     p_Data[TrackCnt] = new MIDITrack();
                     // This placeholder title is kept only if the track carries no name meta event
