@@ -58,6 +58,7 @@ namespace NextMIDI_110
             this.lblData5.TabIndex = 9;
             this.lblData5.Text = "データなし";
             this.lblData5.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblData5.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblData5_MouseDown);
             // 
             // lblData4
             // 
@@ -68,6 +69,7 @@ namespace NextMIDI_110
             this.lblData4.TabIndex = 8;
             this.lblData4.Text = "データなし";
             this.lblData4.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblData4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblData4_MouseDown);
             // 
             // lblData3
             // 
@@ -78,6 +80,7 @@ namespace NextMIDI_110
             this.lblData3.TabIndex = 7;
             this.lblData3.Text = "データなし";
             this.lblData3.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblData3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblData3_MouseDown);
             // 
             // lblData2
             // 
@@ -88,6 +91,7 @@ namespace NextMIDI_110
             this.lblData2.TabIndex = 6;
             this.lblData2.Text = "データなし";
             this.lblData2.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblData2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblData2_MouseDown);
             // 
             // lblData1
             // 
@@ -98,6 +102,7 @@ namespace NextMIDI_110
             this.lblData1.TabIndex = 5;
             this.lblData1.Text = "データなし";
             this.lblData1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblData1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblData1_MouseDown);
             // 
             // frmClip
             // 
