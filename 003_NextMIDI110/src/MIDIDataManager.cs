@@ -230,31 +230,12 @@ namespace NextMIDI_110 {
     /// MIDIのバイト列と内部データ(NextMIDIData)の変換を行うクラスです。
     /// </summary>
     public class MIDIDataManager {
-        /// <summary>
-        /// 変換表の1行。登録された型1つ分。
-        /// </summary>
-        private class ConvertEntry {
-            /// <summary>
-            /// ConvertFromMIDI compares this instance's ReadFormat with Format on every call, because
-            /// a format can change at run time (NextMIDIProgram.CombineMLSB, set in frmOption).
-            /// </summary>
-            public NextMIDIData Sample;
-            public Type ItemType;
-            public string Format;
-            /// <summary>
-            /// Format anchored at both ends, so only a match of the whole hex string counts.
-            /// </summary>
-            public Regex Matcher;
-            public int FixedDigits;
-        }
-
         private DataManager p_DataManager;
 
         /// <summary>
-        /// The table is replaced whole, never changed in place, so a conversion running on
-        /// another thread keeps a consistent copy.
+        /// 変換表: ReadFormatを持つ登録型のインスタンス。InitSettingで並べた順に試します。
         /// </summary>
-        private ConvertEntry[] p_Table = new ConvertEntry[0];
+        private NextMIDIData[] p_Types = new NextMIDIData[0];
 
         private RegexList p_RegexList = new RegexList();
 
@@ -265,7 +246,7 @@ namespace NextMIDI_110 {
         }
 
         /// <summary>
-        /// 結合用の正規表現のキャッシュ(CombineFormatの文字列で検索)。
+        /// 正規表現のキャッシュ(パターンの文字列で検索)。
         /// </summary>
         public RegexList InternalRegexList {
             get {
@@ -283,33 +264,23 @@ namespace NextMIDI_110 {
         /// counts keep the AddType order.
         /// </summary>
         public void InitSetting() {
-            List<ConvertEntry> table = new List<ConvertEntry>();
+            List<NextMIDIData> table = new List<NextMIDIData>();
             DataTypeInfo[] info = this.p_DataManager.GetTypeInfoList();
             if (info != null) {
                 for (int i = 0; i < info.Length; i++) {
                     NextMIDIData sample = this.p_DataManager.GetInstanceByTypeID(info[i].TypeID);
-                    if (sample == null) {
-                        continue;
-                    }
-                    string format = sample.ReadFormat;
                     // A type without a ReadFormat is never made from MIDI bytes.
-                    if (string.IsNullOrEmpty(format)) {
+                    if (sample == null || string.IsNullOrEmpty(sample.ReadFormat)) {
                         continue;
                     }
-                    ConvertEntry entry = new ConvertEntry();
-                    entry.Sample = sample;
-                    entry.ItemType = sample.GetType();
-                    entry.Format = format;
-                    entry.Matcher = new Regex("^(?:" + format + ")$", RegexOptions.Compiled);
-                    entry.FixedDigits = CountFixedDigits(format);
                     int pos = 0;
-                    while (pos < table.Count && table[pos].FixedDigits >= entry.FixedDigits) {
+                    while (pos < table.Count && CountFixedDigits(table[pos].ReadFormat) >= CountFixedDigits(sample.ReadFormat)) {
                         pos++;
                     }
-                    table.Insert(pos, entry);
+                    table.Insert(pos, sample);
                 }
             }
-            this.p_Table = table.ToArray();
+            this.p_Types = table.ToArray();
         }
 
         /// <summary>
@@ -320,24 +291,18 @@ namespace NextMIDI_110 {
             int count = 0;
             for (int i = 0; i < format.Length; i++) {
                 char c = format[i];
-                if (c == '\\') {
-                    i++;
-                } else if (c == '[') {
-                    i = format.IndexOf(']', i);
-                } else if (c == '{') {
-                    i = format.IndexOf('}', i);
+                if (c == '[' || c == '{') {
+                    i = format.IndexOf(c == '[' ? ']' : '}', i);
+                    if (i < 0) break;
                 } else if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'F')) {
                     count++;
-                }
-                if (i < 0) {
-                    break;
                 }
             }
             return count;
         }
 
         /// <summary>
-        /// MIDIのバイト列から、ReadFormatが一致する登録型のデータを作ります。
+        /// MIDIのバイト列から、ReadFormatが文字列全体に一致する登録型のデータを作ります。
         /// RequireCombine is what BuildFromMIDI returned: true when the data waits for partner
         /// messages (note on, bank select). Bytes that no type reads (a note off) give no data
         /// and RequireCombine true: they are only ever read as the partner of another item, and
@@ -346,20 +311,18 @@ namespace NextMIDI_110 {
         public ConvertResult ConvertFromMIDI(byte[] data) {
             ConvertResult ret = new ConvertResult();
             string hex = NMMath.BytesToHexStr(data);
-            ConvertEntry[] table = this.p_Table;
-            // A changed ReadFormat rebuilds the table, so the new format and its order apply.
-            for (int i = 0; i < table.Length; i++) {
-                if (table[i].Sample.ReadFormat != table[i].Format) {
-                    InitSetting();
-                    table = this.p_Table;
-                    break;
+            foreach (NextMIDIData sample in this.p_Types) {
+                // ReadFormat is read on each call, as it can change at run time
+                // (NextMIDIProgram.CombineMLSB, set in frmOption).
+                string format = "^(?:" + sample.ReadFormat + ")$";
+                Regex rg = this.p_RegexList.Search(format);
+                if (rg == null) {
+                    rg = new Regex(format);
+                    this.p_RegexList.Add(rg);
                 }
-            }
-            for (int i = 0; i < table.Length; i++) {
-                if (table[i].Matcher.IsMatch(hex)) {
-                    NextMIDIData result = (NextMIDIData)Activator.CreateInstance(table[i].ItemType);
-                    ret.RequireCombine = result.BuildFromMIDI(data);
-                    ret.ResultData = result;
+                if (rg.IsMatch(hex)) {
+                    ret.ResultData = (NextMIDIData)Activator.CreateInstance(sample.GetType());
+                    ret.RequireCombine = ret.ResultData.BuildFromMIDI(data);
                     return ret;
                 }
             }

@@ -36,11 +36,11 @@ namespace NMExtend.GM
 
   #region パターンマッチ処理
   /// <summary>
-  /// Accepts one captured byte from 00 to 7F between the header and F7.
+  /// Accepts the two data bytes (lsb, msb), each 00 to 7F, between the header and F7.
   /// </summary>
   public override string ReadFormat
   {
-   get { return "F07F010401([0-7][0-9A-F]{2})F7"; }
+   get { return "F07F010401([0-7][0-9A-F]){2}F7"; }
   }
   #endregion
 
