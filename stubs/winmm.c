@@ -96,14 +96,18 @@ static unsigned long in_window;
 static uint32_t in_handle = 1;
 static volatile int in_started;
 static pthread_t in_thread;
-static int in_thread_running;
+static volatile int in_thread_running;
 
 static void *read_input(void *unused)
 {
 	Display *display = XOpenDisplay(NULL);
 	const char *path = getenv("NEXTMIDI_MIDIIN");
 	FILE *f = path ? fopen(path, "r") : NULL;
-	if (display == NULL || f == NULL) return NULL;
+	if (display == NULL || f == NULL) {
+		if (display != NULL) XCloseDisplay(display);
+		in_thread_running = 0;
+		return NULL;
+	}
 	Atom post = XInternAtom(display, "_SWF_PostMessageAtom", False);
 	char line[256];
 	while (fgets(line, sizeof line, f) != NULL) {
@@ -124,6 +128,7 @@ static void *read_input(void *unused)
 	}
 	fclose(f);
 	XCloseDisplay(display);
+	in_thread_running = 0;
 	return NULL;
 }
 
@@ -148,9 +153,10 @@ int midiInOpen(uint32_t *handle, int id, intptr_t callback, int instance, int fl
 int midiInStart(uint32_t handle)
 {
 	in_started = 1;
-	if (!in_thread_running && pthread_create(&in_thread, NULL, read_input, NULL) == 0) {
-		pthread_detach(in_thread);
+	if (!in_thread_running) {
 		in_thread_running = 1;
+		if (pthread_create(&in_thread, NULL, read_input, NULL) == 0) pthread_detach(in_thread);
+		else in_thread_running = 0;
 	}
 	return 0;
 }

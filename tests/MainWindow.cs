@@ -3,6 +3,8 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using NextMIDI_110;
+using NextMIDI_110.MIDIInPort;
+using NextMIDI_110.MIDIOutPort;
 
 namespace NextMIDI.Tests
 {
@@ -33,12 +35,32 @@ namespace NextMIDI.Tests
 		}
 
 		/// <summary>
-		/// Waits until the MIDI output stand-in has written the given number of lines.
+		/// Opens the stand-in ports and puts them on BUS 1, as the Options window does.
 		/// </summary>
-		public string[] WaitForOutput(int lines)
+		public void OpenPorts()
+		{
+			MIDIOut midiout = Get<MIDIOut>("midiout");
+			MIDIOutPortInfo output = midiout.GetDeviceInfo()[0];
+			int[] outbus = midiout.BUSPortID;
+			outbus[0] = output.ID;
+			midiout.BUSPortID = outbus;
+			output.UsePort = true;
+
+			MIDIIn midiin = Get<MIDIIn>("midiin");
+			MIDIInPortInfo input = midiin.GetDeviceInfo()[0];
+			int[] inbus = midiin.BUSPortID;
+			inbus[0] = input.ID;
+			midiin.BUSPortID = inbus;
+			input.UsePort = true;
+		}
+
+		/// <summary>
+		/// Waits until the MIDI output stand-in has written the given line, and returns all lines.
+		/// </summary>
+		public string[] WaitForOutput(string line)
 		{
 			string[] written = new string[0];
-			for (int i = 0; i < 100 && written.Length < lines; i++)
+			for (int i = 0; i < 100 && Array.IndexOf(written, line) < 0; i++)
 			{
 				Thread.Sleep(50);
 				Application.DoEvents();

@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using NextMIDI110;
+using NextMIDI110.DataElement;
+using NextMIDI_110;
+using NextMIDI_110.Data;
+using Xunit;
+
+namespace NextMIDI.Tests
+{
+	/// <summary>
+	/// The program's own core: file conversion, output, input and playback, and the forms' resources.
+	/// </summary>
+	public class ProgramCoreTests
+	{
+		static byte[] Bytes(string hex)
+		{
+			byte[] data = new byte[hex.Length / 2];
+			for (int i = 0; i < data.Length; i++) data[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+			return data;
+		}
+
+		static NextMIDINote Note(int track, int tick, byte key)
+		{
+			NextMIDINote note = new NextMIDINote();
+			note.BaseTrackID = track;
+			note.Tick = tick;
+			note.TickLen = 240;
+			note.NoteHeight = key;
+			note.NoteOnVel = 100;
+			return note;
+		}
+
+		[Fact]
+		public void SongSavedAsSmfAndNmdOpensWithItsEvents()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData song = main.Get<MIDIData>("mididata");
+				int track = song.GetTrackID(1);
+				MIDITempo tempo = new MIDITempo();
+				tempo.BaseTrackID = song.GetTrackID(0);
+				tempo.Value = 90;
+				song.Insert(tempo);
+				NextMIDIProgram program = new NextMIDIProgram();
+				program.BaseTrackID = track;
+				program.MSB = 1;
+				program.Program = 5;
+				song.Insert(program);
+				MIDICC volume = new MIDICC();
+				volume.BaseTrackID = track;
+				volume.Tick = 10;
+				volume.CCNum = 7;
+				volume.CCValue = 90;
+				song.Insert(volume);
+				song.Insert(Note(track, 480, 60));
+
+				foreach (string file in new[] { "song.mid", "song.nmd" })
+				{
+					string path = Path.Combine(Path.GetTempPath(), file);
+					if (file.EndsWith(".mid")) song.SaveMIDI(path);
+					else song.SaveNMF(path);
+					song.Reset();
+					Assert.Empty(song.GetData<NextMIDINote>(song.GetTrackID(1)));
+
+					Assert.True(file.EndsWith(".mid") ? song.LoadMIDI(path) : song.LoadNMF(path, main.Get<IMIDIDataManager>("mididatamanager_w")));
+
+					track = song.GetTrackID(1);
+					Assert.Equal(90, song.GetData<MIDITempo>(song.GetTrackID(0))[0].Value);
+					NextMIDIProgram[] programs = song.GetData<NextMIDIProgram>(track);
+					Assert.Single(programs);
+					Assert.Equal(new byte[] { 1, 128, 5 }, new[] { programs[0].MSB, programs[0].LSB, programs[0].Program });
+					MIDICC cc = Assert.Single(song.GetData<MIDICC>(track));
+					Assert.Equal(new[] { 10, 7, 90 }, new[] { cc.Tick, cc.CCNum, cc.CCValue });
+					NextMIDINote note = Assert.Single(song.GetData<NextMIDINote>(track));
+					Assert.Equal(new[] { 480, 240, 60, 100 }, new[] { note.Tick, note.TickLen, note.NoteHeight, note.NoteOnVel });
+				}
+			}
+		}
+
+		[Fact]
+		public void IncomingBytesBecomeTheMostSpecificRegisteredType()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIDataManager manager = main.Get<MIDIDataManager>("mididatamanager");
+				Func<string, ConvertResult> convert = hex => manager.ConvertFromMIDI(Bytes(hex));
+
+				Assert.IsType<NextMIDIProgram>(convert("B00001").ResultData);
+				Assert.True(convert("B00001").RequireCombine);
+				Assert.IsType<MIDICC>(convert("B00764").ResultData);
+				Assert.False(convert("C005").RequireCombine);
+				Assert.IsType<NextMIDINote>(convert("903C64").ResultData);
+				// NMExtendGM's types before the general exclusive.
+				Assert.Equal("GMReset", convert("F07E7F0901F7").ResultData.GetType().Name);
+				Assert.Equal("MasterVolume", convert("F07F0104010064F7").ResultData.GetType().Name);
+				Assert.IsType<MIDIExclusive>(convert("F041100042120040007F0041F7").ResultData);
+				// A note off waits for its note on.
+				Assert.Null(convert("803C40").ResultData);
+				Assert.True(convert("803C40").RequireCombine);
+
+				Assert.IsType<MIDINoteOn>(manager.ConvertToInternalData(Bytes("903C64")));
+				Assert.IsType<MIDINoteOff>(manager.ConvertToInternalData(Bytes("903C00")));
+				Assert.Equal(5, ((MIDIProgram)manager.ConvertToInternalData(Bytes("C105"))).Program);
+			}
+		}
+
+		[Fact]
+		public void PlaysTheSongToTheOutputPort()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				main.OpenPorts();
+				MIDIData song = main.Get<MIDIData>("mididata");
+				song.Insert(Note(song.GetTrackID(1), 0, 60));
+				MIDIPlay play = main.Get<MIDIPlay>("midiplay");
+				play.PlayTick = 0;
+				play.Play();
+
+				Assert.Equal(new[] { "90 3C 64", "80 3C 40" }, main.WaitForOutput("80 3C 40").Take(2));
+			}
+		}
+
+		[Fact]
+		public void InputFromThePortIsPassedThroughToTheOutput()
+		{
+			string input = Path.GetTempFileName();
+			File.WriteAllLines(input, new[] { "90 40 64", "80 40 40" });
+			Environment.SetEnvironmentVariable("NEXTMIDI_MIDIIN", input);
+			try
+			{
+				using (MainWindow main = new MainWindow())
+				{
+					main.OpenPorts();
+					// Every track on BUS 1 and channel 1 passes it on: the conductor track and track 1.
+					Assert.Equal(new[] { "90 40 64", "90 40 64", "80 40 40", "80 40 40" }, main.WaitForOutput("80 40 40"));
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("NEXTMIDI_MIDIIN", null);
+			}
+		}
+
+		[Fact]
+		public void FormsFindTheirIcons()
+		{
+			foreach (Form form in new Form[] { new frmOption(), new frmRight(), new frmConfig() })
+			{
+				Assert.NotNull(form.Icon);
+				form.Dispose();
+			}
+		}
+	}
+}
