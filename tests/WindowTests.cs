@@ -1,0 +1,143 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using NextMIDI_110;
+using NextMIDI_110.Data;
+using NextMIDI110.DataElement;
+using Xunit;
+
+namespace NextMIDI.Tests
+{
+	/// <summary>
+	/// The main window's child windows at work: the piano roll, the event list and the clipboard
+	/// window, driven through their own controls.
+	/// </summary>
+	public class WindowTests
+	{
+		static PianoView Piano(MainWindow main)
+		{
+			return UIHelper.Field<PianoView>(main.Get<frmPiano[]>("winPiano")[0], "pianoView");
+		}
+
+		static MouseEventArgs Left(int x, int y)
+		{
+			return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+		}
+
+		/// <summary>
+		/// Clicks a cell of the event list (rows are 16 pixels high), types the text and presses
+		/// Enter.
+		/// </summary>
+		static void TypeInto(NativeView view, int x, int row, string text)
+		{
+			UIHelper.Call(UIHelper.Field<PictureBox>(view, "picNative"), "OnMouseDown", Left(x, row * 16 + 8));
+			TextBox box = UIHelper.Field<TextBox>(view, "txtNative");
+			UIHelper.Call(box, "OnKeyDown", new KeyEventArgs(Keys.D1));
+			box.Text = text;
+			UIHelper.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+		}
+
+		[Fact]
+		public void NoteEnteredInPianoRollLandsAtThatKeyAndTick()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData data = main.Get<MIDIData>("mididata");
+				int track = data.GetTrackID(1);
+				main.Get<DataSelect>("dataselect").ActiveTrackID = track;
+				main.Get<ToolStripMenuItem>("nmmPen").PerformClick();
+				PianoView piano = Piano(main);
+				// Scrolled so that the top row is key 63: rows are 16 pixels high, so y 56 is key
+				// 60. A quarter note is 60 pixels wide, so x 303 lies in bar 2, beat 2, just
+				// after tick 2400, and the grid pulls it back to 2400.
+				UIHelper.Field<VScrollBar>(piano, "vsbPosition").Value = 64;
+				PictureBox roll = UIHelper.Field<PictureBox>(piano, "picCenter");
+
+				UIHelper.Call(roll, "OnMouseDown", Left(303, 56));
+				UIHelper.Call(roll, "OnMouseUp", Left(303, 56));
+
+				NextMIDINote note = Assert.Single(data.GetData<NextMIDINote>(track));
+				Assert.Equal(60, note.NoteHeight);
+				Assert.Equal(2400, note.Tick);
+			}
+		}
+
+		[Fact]
+		public void ValuesTypedIntoEventListChangeTheNote()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData data = main.Get<MIDIData>("mididata");
+				int track = data.GetTrackID(1);
+				NextMIDINote note = new NextMIDINote { BaseTrackID = track, Tick = 480, NoteHeight = 60 };
+				data.Insert(note);
+				main.Get<DataSelect>("dataselect").ActiveTrackID = track;
+				NativeView view = UIHelper.Field<NativeView>(main.Get<frmNative[]>("winNative")[0], "nativeView");
+				int row = Array.IndexOf(view.Data, note);
+
+				// The key column (x 80..179) takes a number; the time column (x 0..79) takes a
+				// relative time that the calculator adds to the note's tick.
+				TypeInto(view, 100, row, "72");
+				TypeInto(view, 10, row, "+120");
+
+				NextMIDINote changed = Assert.Single(data.GetData<NextMIDINote>(track));
+				Assert.Equal(72, changed.NoteHeight);
+				Assert.Equal(600, changed.Tick);
+			}
+		}
+
+		[Fact]
+		public void ClipboardWindowSlotThreeIsWhatPasteInserts()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData data = main.Get<MIDIData>("mididata");
+				DataSelect select = main.Get<DataSelect>("dataselect");
+				int track = data.GetTrackID(1);
+				select.ActiveTrackID = track;
+				main.Get<ToolStripMenuItem>("nmmShowClip").PerformClick();
+
+				// Four copies fill the slots of lblData1 to lblData4; the last copy, key 65, is the
+				// current slot.
+				byte[] keys = { 60, 62, 64, 65 };
+				foreach (byte key in keys)
+				{
+					NextMIDINote note = new NextMIDINote { BaseTrackID = track, Tick = 480, NoteHeight = key };
+					data.Insert(note);
+					select.SetSelectedData(new NextMIDIData[] { note });
+					main.Get<ToolStripMenuItem>("nmmCopy").PerformClick();
+				}
+
+				UIHelper.Call(UIHelper.Field<Label>(main.Get<frmClip>("winClip"), "lblData3"), "OnMouseDown", Left(10, 10));
+				select.SetCursorTick(0, 3840);
+				main.Get<ToolStripMenuItem>("nmmPaste").PerformClick();
+
+				NextMIDINote pasted = Assert.Single(data.GetData<NextMIDINote>(track), n => n.Tick == 3840);
+				Assert.Equal(64, pasted.NoteHeight);
+			}
+		}
+
+		[Fact]
+		public void PianoRollFollowsUndoAndRedo()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData data = main.Get<MIDIData>("mididata");
+				int track = data.GetTrackID(1);
+				main.Get<DataSelect>("dataselect").ActiveTrackID = track;
+				PianoView piano = Piano(main);
+				// As the piano roll enters a note: insert it, then record the step.
+				data.Insert(new NextMIDINote { BaseTrackID = track, Tick = 960, NoteHeight = 64 });
+				main.Get<UndoManager>("undomanager").CreateState("ノート");
+				Func<string[]> shown = () => piano.NoteData.Cast<NextMIDINote>().Select(n => n.Tick + ":" + n.NoteHeight).ToArray();
+				Assert.Equal(new[] { "960:64" }, shown());
+
+				main.Get<ToolStripMenuItem>("nmmUndo").PerformClick();
+				Assert.Empty(shown());
+
+				main.Get<ToolStripMenuItem>("nmmRedo").PerformClick();
+				Assert.Equal(new[] { "960:64" }, shown());
+			}
+		}
+	}
+}
