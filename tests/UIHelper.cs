@@ -23,10 +23,14 @@ namespace NextMIDI.Tests
 		}
 
 		/// <summary>
-		/// Calls the method while a timer fills in the file dialog it shows.
+		/// Calls the method while a timer fills in the file dialog it shows. The dialog opens in the
+		/// path's folder, not in the one Mono remembers in ~/.mono/mwf_config (an earlier run's folder,
+		/// perhaps gone, makes the dialog show a modal error box first).
 		/// </summary>
 		public static void CallWithFileDialog(object owner, string name, string path)
 		{
+			typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")?.GetMethod("SetValue", Any)
+				?.Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetDirectoryName(path) });
 			Timer t = new Timer();
 			t.Interval = 100;
 			t.Tick += delegate
