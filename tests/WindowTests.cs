@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NextMIDI_110;
 using NextMIDI_110.Data;
+using NextMIDI_110.MIDIInPort;
 using NextMIDI110.DataElement;
 using Xunit;
 
@@ -114,6 +115,49 @@ namespace NextMIDI.Tests
 
 				NextMIDINote pasted = Assert.Single(data.GetData<NextMIDINote>(track), n => n.Tick == 3840);
 				Assert.Equal(64, pasted.NoteHeight);
+			}
+		}
+
+		[Fact]
+		public void PasteFromAnEmptySlotLeavesTheSongAsItWas()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData data = main.Get<MIDIData>("mididata");
+				int track = data.GetTrackID(1);
+				main.Get<DataSelect>("dataselect").ActiveTrackID = track;
+
+				main.Get<ToolStripMenuItem>("nmmPaste").PerformClick();
+
+				Assert.Empty(data.GetData<NextMIDINote>(track));
+			}
+		}
+
+		[Fact]
+		public void ClosedToolWindowsOpenAgainAndOnlyAnOpenStepWindowTakesKeys()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData data = main.Get<MIDIData>("mididata");
+				int track = data.GetTrackID(1);
+				main.Get<DataSelect>("dataselect").ActiveTrackID = track;
+				MIDIIn midiin = main.Get<MIDIIn>("midiin");
+				MIDINoteOn key = new MIDINoteOn { NoteHeight = 60, NoteOnVel = 100 };
+
+				main.Get<ToolStripMenuItem>("nmmShowStep").PerformClick();
+				main.Get<frmStep>("winStep").Close();
+				UIHelper.Call(midiin, "OnKeyboardDataReceived", key);
+				Assert.Empty(data.GetData<NextMIDINote>(track));
+
+				main.Get<ToolStripMenuItem>("nmmShowStep").PerformClick();
+				Assert.True(main.Get<frmStep>("winStep").Visible);
+				UIHelper.Call(midiin, "OnKeyboardDataReceived", key);
+				Assert.Single(data.GetData<NextMIDINote>(track));
+
+				main.Get<ToolStripMenuItem>("nmmControlPanel").PerformClick();
+				main.Get<frmControlPanel>("winControlPanel").Close();
+				main.Get<ToolStripMenuItem>("nmmControlPanel").PerformClick();
+				Assert.True(main.Get<frmControlPanel>("winControlPanel").Visible);
 			}
 		}
 

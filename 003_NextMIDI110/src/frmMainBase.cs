@@ -599,9 +599,7 @@ namespace NextMIDI_110
 
         public void ShowWinControlPanel()
         {
-            // The control panel is created only once. Reopening it after it has been closed has no
-            // effect, because the reference stays non-null.
-            if (winControlPanel == null)
+            if (winControlPanel == null || !winControlPanel.CanFocus)
             {
                 winControlPanel = new frmControlPanel();
                 winControlPanel.MdiParent = this;
@@ -656,11 +654,9 @@ namespace NextMIDI_110
                 winStep.Show();
             }
 
-            // When the step form can no longer take focus, the same instance is rewired and shown
-            // again instead of being replaced. Each time this runs, DataChanged gets one more
-            // handler.
             if (!winStep.CanFocus)
             {
+                winStep = new frmStep();
                 winStep.NoteListSlot = notelist;
                 winStep.DataSelectSlot = dataselect;
                 winStep.MIDIDataSlot = mididata;

@@ -206,6 +206,15 @@ namespace NextMIDI_110
             Close();
             }
 
+        private void frmStep_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
+            {
+            if (p_MIDIIn != null)
+                {
+                p_MIDIIn.KeyboardDataReceived -=
+                    new EventHandler<MIDIInEventArgs>(MIDIIn_KeyboardDataReceived);
+                }
+            }
+
         private bool EnableTranspose
             {
             get
@@ -401,6 +410,7 @@ namespace NextMIDI_110
             this.ShowInTaskbar = false;
             this.Text = "Next MIDI - ステップ入力";
             this.TopMost = true;
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmStep_FormClosed);
             this.groupBox2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picNoteList)).EndInit();
             this.ResumeLayout(false);

@@ -199,7 +199,7 @@ namespace NextMIDI_110.Data
             if (PasteTrack == null) return;
             // The clipboard is read for the target track's SendCH, so the pasted channel follows
             // the destination track.
-            NextMIDIData[] Datas = (NextMIDIData[])clip.GetClip(clip.ClipNum, PasteTrack.SendCH).Clone();
+            NextMIDIData[] Datas = (NextMIDIData[])clip.GetClip(clip.ClipNum, PasteTrack.SendCH)?.Clone();
             if (Datas == null) return;
             for (int i = 0; i < Datas.Length; i++)
             {
