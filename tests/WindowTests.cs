@@ -153,11 +153,70 @@ namespace NextMIDI.Tests
 				Assert.True(main.Get<frmStep>("winStep").Visible);
 				UIHelper.Call(midiin, "OnKeyboardDataReceived", key);
 				Assert.Single(data.GetData<NextMIDINote>(track));
+				// The step window moves the cursor on its own thread once no key follows.
+				UndoManager undo = main.Get<UndoManager>("undomanager");
+				for (int i = 0; i < 100 && (undo.UndoBuffer == null || undo.UndoBuffer.Last().Title != "ステップ入力"); i++)
+				{
+					System.Threading.Thread.Sleep(20);
+					Application.DoEvents();
+				}
 
 				main.Get<ToolStripMenuItem>("nmmControlPanel").PerformClick();
 				main.Get<frmControlPanel>("winControlPanel").Close();
 				main.Get<ToolStripMenuItem>("nmmControlPanel").PerformClick();
 				Assert.True(main.Get<frmControlPanel>("winControlPanel").Visible);
+			}
+		}
+
+		/// <summary>
+		/// Clicks a row of the track window's list (rows are 16 pixels high).
+		/// </summary>
+		static void PickTrackRow(frmTrack track, int row)
+		{
+			UIHelper.Call(UIHelper.Field<PictureBox>(track, "picTrack"), "OnMouseDown", Left(10, row * 16 + 8));
+		}
+
+		[Fact]
+		public void TrackRenamedAndMadeDrumInTrackWindowShowsInOpenViews()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				main.Get<ToolStripMenuItem>("nmmShowTrack").PerformClick();
+				frmTrack track = main.Get<frmTrack>("winTrack");
+				PickTrackRow(track, 2);
+
+				UIHelper.Field<TextBox>(track, "txtTrackName").Text = "Bass";
+				UIHelper.Field<CheckBox>(track, "chkDrum").Checked = true;
+
+				frmPiano piano = main.Get<frmPiano[]>("winPiano")[0];
+				Assert.Equal("Bass [ ID : 0 ]", piano.Text);
+				Assert.Equal("Bass [ ID : 0 ]", main.Get<frmNative[]>("winNative")[0].Text);
+				Assert.True(Piano(main).IsDrumTrack);
+			}
+		}
+
+		[Fact]
+		public void TrackWindowShowsAndDeletesTheTrackOfItsOwnSyncID()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData data = main.Get<MIDIData>("mididata");
+				DataSelect select = main.Get<DataSelect>("dataselect");
+				data.GetTrackInfo(data.GetTrackID(3)).Title = "Strings";
+				select.SetViewTrackID(0, data.GetTrackID(1));
+				select.SetViewTrackID(1, data.GetTrackID(3));
+				main.Get<ToolStripMenuItem>("nmmShowTrack").PerformClick();
+				frmTrack track = main.Get<frmTrack>("winTrack");
+
+				UIHelper.Field<ComboBox>(track, "cbbSyncID").SelectedItem = 1;
+				Assert.Equal("Strings", UIHelper.Field<TextBox>(track, "txtTrackName").Text);
+
+				int second = data.GetTrackID(2);
+				PickTrackRow(track, 2);
+				UIHelper.Field<Button>(track, "btnDeleteTrack").PerformClick();
+
+				Assert.Null(data.GetTrackInfo(second));
+				Assert.NotNull(data.GetTrackInfo(select.GetViewTrackID(0)));
 			}
 		}
 

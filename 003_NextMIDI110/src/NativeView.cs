@@ -1048,6 +1048,9 @@ namespace NextMIDI_110
 			if (f.ShowDialog() == DialogResult.OK)
 			{
 				WSyncID = f.SelID;
+				OnDataChanged();
+				if (p_DataSelect == null) return;
+				p_DataSelect.ActiveSyncID = WSyncID;
 			}
 		}
 		#endregion
@@ -1175,6 +1178,16 @@ namespace NextMIDI_110
 				{
 					vsbNative.Maximum = 0;
 				}
+			}
+		}
+
+		// 同期IDが変更された際に送信する
+		public event EventHandler DataChanged;
+		protected void OnDataChanged()
+		{
+			if (DataChanged != null)
+			{
+				DataChanged(this, new EventArgs());
 			}
 		}
 

@@ -756,8 +756,36 @@ namespace NextMIDI_110
             if (Main_ReDraw != null) Main_ReDraw(this, new EventArgs());
         }
 
+        /// <summary>
+        /// 表示中のピアノロールと数値入力を、現在のトラックのタイトルとデータで表示し直します。
+        /// </summary>
         public void ViewRefresh()
         {
+            if (winPiano != null)
+            {
+                for (int i = 0; i < winPiano.Length; i++)
+                {
+                    if (winPiano[i] != null && winPiano[i].CanFocus)
+                    {
+                        winPiano[i].UpdateData();
+                        winPiano[i].SetTrackTitle();
+                    }
+                }
+            }
+
+            if (winNative != null)
+            {
+                for (int i = 0; i < winNative.Length; i++)
+                {
+                    if (winNative[i] != null && winNative[i].CanFocus)
+                    {
+                        winNative[i].UpdateData();
+                        winNative[i].SetTrackTitle();
+                    }
+                }
+            }
+
+            OnMain_ViewRefresh();
         }
 
         #region 再描画

@@ -92,6 +92,7 @@ namespace NextMIDI_110
             this.nativeView.TickManagerSlot = null;
             this.nativeView.UndoManagerSlot = null;
             this.nativeView.WSyncID = 0;
+            this.nativeView.DataChanged += new System.EventHandler(this.nativeView_DataChanged);
             // 
             // frmNative
             // 
@@ -126,7 +127,7 @@ namespace NextMIDI_110
             SetTrackTitle();
         }
 
-        private void UpdateData()
+        public void UpdateData()
         {
             if (p_DataSelect == null) { return; }
             if (p_MIDIData == null) { return; }
@@ -171,7 +172,7 @@ namespace NextMIDI_110
         }
         
         
-        private void SetTrackTitle()
+        public void SetTrackTitle()
         {
             if (p_DataSelect == null) { return; }
             if (p_MIDIData == null) { return; }
@@ -260,6 +261,12 @@ namespace NextMIDI_110
 
 
         #region コントロールイベント
+        private void nativeView_DataChanged(object sender, EventArgs e)
+        {
+            UpdateData();
+            SetTrackTitle();
+        }
+
         private void chkViewSameType_CheckedChanged(object sender, EventArgs e)
         {
             if (chkViewSameType.Checked)

@@ -73,7 +73,7 @@ namespace NextMIDI_110
             SetTrackTitle();
         }
 
-        private void UpdateData()
+        public void UpdateData()
         {
             if (p_DataSelect == null) { return; }
             if (p_MIDIData == null) { return; }
@@ -94,7 +94,7 @@ namespace NextMIDI_110
             pianoView.ReDraw();
         }
 
-        private void SetTrackTitle()
+        public void SetTrackTitle()
         {
             if (p_DataSelect == null) { return; }
             if (p_MIDIData == null) { return; }

@@ -413,19 +413,17 @@ namespace NextMIDI_110
             if (this.p_MIDIData == null) { return; }
             if (this.p_DataSelect == null) { return; }
 
-            // Deletion uses the active sync ID of the selector, not this window's WSyncID, so it
-            // can remove a track other than the highlighted one.
-            this.p_MIDIData.DeleteTrack(this.p_DataSelect.GetViewTrackID(this.p_DataSelect.ActiveSyncID));
+            this.p_MIDIData.DeleteTrack(this.p_DataSelect.GetViewTrackID(this.WSyncID));
             this.OnDataChanged();
             this.picTrack.Refresh();
         }
 
         private void cbbSyncID_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Only the sync ID is changed here; the controls are not redrawn.
             this.WSyncID = (int)this.cbbSyncID.SelectedItem;
             MIDICC.ResetCCTitle();
             OnDataChanged();
+            this.ReDraw();
         }
     }
 }
