@@ -81,6 +81,22 @@ namespace NextMIDI.Tests
 		}
 
 		[Fact]
+		public void BarsBeforeTheFirstTimeSignatureCountAsFourFour()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData song = main.Get<MIDIData>("mididata");
+				TickManager ticks = main.Get<TickManager>("tickmanager");
+				// 3/4 from bar 2, as the piano roll's ruler enters it.
+				MIDIBeat beat = new MIDIBeat { Numerator = 3, Denominator = 4, Tick = ticks.MTimeToTickSum(2, 0), BaseTrackID = song.GetTrackID(0) };
+				song.Insert(beat);
+				main.Get<UndoManager>("undomanager").CreateState("3/4");
+
+				Assert.Equal(new[] { 0, 1920, 3840, 5280 }, new[] { 0, 1, 2, 3 }.Select(bar => ticks.MTimeToTickSum(bar, 0)));
+			}
+		}
+
+		[Fact]
 		public void IncomingBytesBecomeTheMostSpecificRegisteredType()
 		{
 			using (MainWindow main = new MainWindow())

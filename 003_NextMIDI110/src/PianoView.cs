@@ -492,10 +492,9 @@ namespace NextMIDI_110
 				MouseX = e.X;
 				MouseY = e.Y;
 
-                // Each note row is 16 pixels high here; the row on screen is turned into a note
-                // number counted down from 127 at the top and offset by the vertical scroll. Note
-                // that paint uses VNoteHeight, not 16.
-                int MusicXHeight = 127 - IShowY - MouseY / 16;
+                // The row on screen, VNoteHeight pixels high as paint draws it, is turned into a
+                // note number counted down from 127 at the top and offset by the vertical scroll.
+                int MusicXHeight = 127 - IShowY - MouseY / p_PianoRoleProperty.VNoteHeight;
 
                 if (MusicXHeight < 0)
                 {
@@ -679,7 +678,7 @@ namespace NextMIDI_110
 			MouseX = e.X;
 			MouseY = e.Y;
 
-            int MytempA = 127 - IShowY - MouseY / 16;
+            int MytempA = 127 - IShowY - MouseY / p_PianoRoleProperty.VNoteHeight;
 
             if (MytempA < 0)
             {

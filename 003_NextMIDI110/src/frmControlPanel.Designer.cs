@@ -103,7 +103,7 @@ namespace NextMIDI_110
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(120, 240);
+            this.ClientSize = new System.Drawing.Size(120, 272);
             this.Controls.Add(this.picHeight);
             this.Controls.Add(this.picWidth);
             this.Controls.Add(this.lblHeight);

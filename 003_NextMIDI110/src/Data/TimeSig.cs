@@ -26,8 +26,9 @@ namespace NextMIDI_110.Data
         /// <returns>拍子の分子</returns>
         public int GetTSC(int GetSigBar)
         {
-            // With no time-signature data every bar is treated as 4 beats.
-            if (p_Signature == null)
+            // With no time-signature data, or before the first one, every bar is treated as 4
+            // beats.
+            if (p_Signature == null || GetSigBar < p_Signature[0].Measure)
             {
                 return 4;
             }
@@ -44,8 +45,6 @@ namespace NextMIDI_110.Data
                         return p_Signature[p_LoopCount].TSC;
                     }
                 }
-                // A bar before the first entry's Measure also falls through to here and gets the
-                // last entry's value.
                 return p_Signature[p_Signature.Length - 1].TSC;
             }
         }//GetTSC
@@ -57,8 +56,9 @@ namespace NextMIDI_110.Data
         /// <returns>拍子の分母</returns>
         public int GetTSP(int GetSigBar)
         {
-            // Defaults to 4 like GetTSC, so an empty song reads as 4/4.
-            if (p_Signature == null)
+            // Defaults to 4 like GetTSC, so an empty song, or a bar before the first time
+            // signature, reads as 4/4.
+            if (p_Signature == null || GetSigBar < p_Signature[0].Measure)
             {
                 return 4;
             }
