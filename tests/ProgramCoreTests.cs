@@ -161,6 +161,65 @@ namespace NextMIDI.Tests
 		}
 
 		[Fact]
+		public void SongOpenedWithOpenIsWhatThruAndRecordingUse()
+		{
+			string input = Path.GetTempFileName();
+			File.WriteAllLines(input, new[] { "92 40 64", "C0 07", "90 41 64", "80 41 40" });
+			Environment.SetEnvironmentVariable("NEXTMIDI_MIDIIN", input);
+			try
+			{
+				using (MainWindow main = new MainWindow())
+				{
+					// A song whose tracks send on channels 1 and 2 only, opened as ファイル > 開く opens it.
+					MIDIData song = main.Get<MIDIData>("mididata");
+					while (song.TrackCount > 3) song.DeleteTrack(song.GetTrackID(3));
+					song.Insert(Note(song.GetTrackID(2), 3840, 60));
+					string path = Path.Combine(Path.GetTempPath(), "two.nmd");
+					song.SaveNMF(path);
+					UIHelper.CallWithFileDialog(main.Form, "Open", path);
+					int track = song.GetTrackID(1);
+
+					MIDIPlay play = main.Get<MIDIPlay>("midiplay");
+					bool stopped = false;
+					play.Interrupted += delegate { stopped = true; };
+					main.Get<ToolStripMenuItem>("nmmRecord").PerformClick();
+					main.Get<ToolStripMenuItem>("nmmPlay").PerformClick();
+					for (int i = 0; i < 100 && !play.Playing; i++) System.Threading.Thread.Sleep(10);
+					main.OpenPorts();
+					string[] written = main.WaitForOutput("80 41 40");
+					main.Get<ToolStripMenuItem>("nmmRecord").PerformClick();
+					main.Get<ToolStripMenuItem>("nmmStop").PerformClick();
+					for (int i = 0; i < 100 && !stopped; i++)
+					{
+						System.Threading.Thread.Sleep(20);
+						Application.DoEvents();
+					}
+
+					Assert.DoesNotContain("92 40 64", written);
+					Assert.Contains("C0 07", written);
+					Assert.Contains("90 41 64", written);
+					Assert.Contains(song.GetData<NextMIDINote>(track), n => n.NoteHeight == 0x41);
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("NEXTMIDI_MIDIIN", null);
+			}
+		}
+
+		[Fact]
+		public void AllSoundOffReachesEveryChannelOfTheBus()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				main.OpenPorts();
+				main.Get<ToolStripMenuItem>("nmmSendSoundOff").PerformClick();
+
+				Assert.Equal(Enumerable.Range(0, 16).Select(ch => string.Format("B{0:X} 78 00", ch)), main.WaitForOutput("BF 78 00"));
+			}
+		}
+
+		[Fact]
 		public void FormsFindTheirIcons()
 		{
 			foreach (Form form in new Form[] { new frmOption(), new frmRight(), new frmConfig() })

@@ -54,7 +54,7 @@ namespace NextMIDI_110
                     {
                     // A fresh clone goes to the output and another to the recorder, so neither
                     // side sees changes the other makes to its copy.
-                    p_MIDIOut.SendData(e.ReceiveData.BaseTrackID, info[i].SendBUSNum, (NextMIDIData)(e.ReceiveData.Clone()), 0);
+                    SendThru(e.ReceiveData.BaseTrackID, info[i].SendBUSNum, e.ReceiveData);
                     // Recording needs both the record flag and running playback; input while
                     // stopped is only echoed. The index check guards a recorder array sized at
                     // StartRecord against a later, longer info array.
@@ -86,7 +86,7 @@ namespace NextMIDI_110
                     // Only the outgoing copy is moved to the track's send channel; the recorded
                     // copy keeps the channel it came in on.
                     sendData.CH = info[i].SendCH;
-                    p_MIDIOut.SendData(viewID, info[i].SendBUSNum, sendData, 0);
+                    SendThru(viewID, info[i].SendBUSNum, sendData);
                     if (p_Recording && p_MIDIPlay.Playing && recorder != null && i < recorder.Length && recorder[i] != null)
                         {
                         recorder[i].TimelyInsert((NextMIDIData)(e.ReceiveData.Clone()));
@@ -118,6 +118,28 @@ namespace NextMIDI_110
                 for (int i = 0; i < info.Length; i++)
                     {
                     info[i] = p_MIDIData.GetTrackInfo(p_MIDIData.GetTrackID(i));
+                    }
+                }
+            }
+
+        /// <summary>
+        /// Sends as playback does: a combined item, such as a program change with its bank, goes
+        /// out as those of its elements that require sending.
+        /// </summary>
+        private void SendThru(int TrackID, int BUSNum, NextMIDIData data)
+            {
+            if (!(data is ICombineData))
+                {
+                p_MIDIOut.SendData(TrackID, BUSNum, (NextMIDIData)(data.Clone()), 0);
+                return;
+                }
+            NextMIDIData[] elements = ((ICombineData)data).ToElement();
+            if (elements == null) return;
+            for (int k = 0; k < elements.Length; k++)
+                {
+                if (elements[k] != null && elements[k].RequireMIDISend)
+                    {
+                    p_MIDIOut.SendData(TrackID, BUSNum, elements[k], 0);
                     }
                 }
             }

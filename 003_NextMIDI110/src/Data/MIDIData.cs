@@ -363,6 +363,7 @@ namespace NextMIDI_110.Data
 
             p_UndoManager.Clear();
 
+            OnReplaced();
             OnTrackListChanged();
 
             return true;
@@ -505,6 +506,7 @@ namespace NextMIDI_110.Data
                 // song. p_SaveStateID is not updated here, unlike LoadNMF.
                 p_UndoManager.Clear();
 
+                OnReplaced();
                 OnTrackListChanged();
 
                 return true;

@@ -93,8 +93,8 @@ namespace NextMIDI_110.MIDIOutPort
         /// </summary>
         public void StopSound()
         {
-            // Control change 120 with value 0 goes to every bus with no delay, so it is queued for
-            // the next pass of MainLoop.
+            // Control change 120 with value 0 goes to all 16 channels of every bus with no delay,
+            // so it is queued for the next pass of MainLoop.
             MIDICC p_MIDICC = new MIDICC();
             p_MIDICC.CCNum = 120;
             p_MIDICC.CCValue = 0;
@@ -102,8 +102,12 @@ namespace NextMIDI_110.MIDIOutPort
             //MIDIOUT 64ポート対応
             for (int p_LoopCount = 0; p_LoopCount < 64; p_LoopCount++)
             {
-                // Track ID -1 marks this as not tied to any track.
-                SendData(-1, p_LoopCount, p_MIDICC, 0);
+                for (byte p_CH = 0; p_CH < 16; p_CH++)
+                {
+                    p_MIDICC.CH = p_CH;
+                    // Track ID -1 marks this as not tied to any track.
+                    SendData(-1, p_LoopCount, (NextMIDIData)p_MIDICC.Clone(), 0);
+                }
             }
         }
 
