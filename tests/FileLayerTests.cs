@@ -15,7 +15,7 @@ namespace NextMIDI.Tests
 			return new MIDIFileElement { Tick = tick, Data = data };
 		}
 
-		static List<MIDIFileElement> ReadTrack(MIDIReader reader)
+		internal static List<MIDIFileElement> ReadTrack(MIDIReader reader)
 		{
 			Assert.True(reader.ReadMTrkHeader());
 			reader.ReadTrackLength();

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using NextMIDI110;
 using NextMIDI110.DataElement;
+using NextMIDI110.File;
 using NextMIDI_110;
 using NextMIDI_110.Data;
 using Xunit;
@@ -77,6 +79,38 @@ namespace NextMIDI.Tests
 					NextMIDINote note = Assert.Single(song.GetData<NextMIDINote>(track));
 					Assert.Equal(new[] { 480, 240, 60, 100 }, new[] { note.Tick, note.TickLen, note.NoteHeight, note.NoteOnVel });
 				}
+			}
+		}
+
+		[Fact]
+		public void SmfOpenedAndSavedAgainKeepsNotesAfterATracksEndOfTrack()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				// Track 1 ends at 1920, after its note; track 2 ends right at its note off, at 240.
+				string path = Path.Combine(Path.GetTempPath(), "ends.mid");
+				File.WriteAllBytes(path, Bytes("4D546864000000060001000301E0" + "4D54726B0000000400FF2F00"
+					+ "4D54726B0000000E00903C648170803C408D10FF2F00" + "4D54726B0000000D00903C648170803C4000FF2F00"));
+				UIHelper.CallWithFileDialog(main.Form, "Open", path);
+				MIDIData song = main.Get<MIDIData>("mididata");
+				song.Insert(Note(song.GetTrackID(2), 3840, 60));
+				string saved = Path.Combine(Path.GetTempPath(), "r.mid");
+				File.Delete(saved);
+				UIHelper.CallWithFileDialog(main.Form, "SaveAs", saved);
+
+				MIDIReader reader = new MIDIReader(new BinaryReader(File.OpenRead(saved)));
+				reader.ReadMThdHeader();
+				reader.ReadMThdHeaderLength();
+				reader.ReadMIDIFormat();
+				Assert.Equal(3, reader.ReadTrackCount());
+				reader.ReadAnPerQN();
+				FileLayerTests.ReadTrack(reader);
+				Assert.Equal(new[] { 0, 0, 240, 1920 }, FileLayerTests.ReadTrack(reader).ConvertAll(e => e.Tick));
+				List<MIDIFileElement> track2 = FileLayerTests.ReadTrack(reader);
+				reader.Close();
+				Assert.Equal(new[] { 0, 0, 240, 3840, 4080, 4080 }, track2.ConvertAll(e => e.Tick));
+				Assert.Equal(new byte[] { 0x90, 60, 100 }, track2[3].Data);
+				Assert.Equal(new byte[] { 0xFF, 0x2F, 0x00 }, track2[5].Data);
 			}
 		}
 

@@ -34,6 +34,8 @@ namespace NextMIDI110.File
 					for (int trackIndex = 0; trackIndex < tracks.Length; trackIndex++)
 					{
 						writer.WriteMTrkHeader();
+						// The track's own End Of Track is held back until its other events are written.
+						MIDIFileElement endOfTrack = default(MIDIFileElement);
 						// A length placeholder is written here and filled in by
 						// DelayWriteTrackLength once the track body is done.
 						writer.PreserveTrackLength();
@@ -85,7 +87,11 @@ namespace NextMIDI110.File
 										data = default(MIDIFileElement);
 										data.Data = allData[dataIndex].ToMIDIData();
 										data.Tick = allData[dataIndex].Tick;
-										if (data.Data != null)
+										if (allData[dataIndex] is MIDIEndOfTrack)
+										{
+											endOfTrack = data;
+										}
+										else if (data.Data != null)
 										{
 											writer.WriteData(data);
 										}
@@ -93,8 +99,10 @@ namespace NextMIDI110.File
 								}
 							}
 						}
-						// The end-of-track is written even for null tracks, so every MTrk chunk
-						// stays well formed.
+						// The held End Of Track stays at its own tick where that is after the last event
+						// (WriteData drops it otherwise). The end-of-track is written even for null
+						// tracks, so every MTrk chunk stays well formed.
+						writer.WriteData(endOfTrack);
 						writer.WriteEndOfTrack();
 						writer.DelayWriteTrackLength();
 					}
