@@ -26,12 +26,16 @@ namespace DefaultEffector
 
             if (nlist == null) { return; }
 
-            // Each note is stretched to the next note's start. For notes at ticks 0, 480 and 960,
-            // the first two get length 480. The last note keeps its length, and with fewer than
+            System.Array.Sort(nlist, delegate(NextMIDINote a, NextMIDINote b) { return a.Tick.CompareTo(b.Tick); });
+
+            // Each note is stretched to the start of the next note at a later tick. For notes at ticks 0, 480 and 960,
+            // the first two get length 480. Notes at the last tick keep their length, and with fewer than
             // two notes nothing changes.
             for (int i = 0; i < nlist.Length - 1; i++)
             {
-                nlist[i].TickLen = nlist[i + 1].Tick - nlist[i].Tick;
+                int j = i + 1;
+                while (j < nlist.Length && nlist[j].Tick <= nlist[i].Tick) { j++; }
+                if (j < nlist.Length) { nlist[i].TickLen = nlist[j].Tick - nlist[i].Tick; }
             }
         }
 
