@@ -117,13 +117,14 @@ namespace NextMIDI_110
                     sb.Insert(m.Groups["minus"].Index, "+");
                 }
                 // Multiplication is done before division, and both before addition, taking each
-                // time the leftmost match. The product gets a "+" in front so that it combines
-                // with the term before it: "2+3*4" becomes "2++12", then "2+12".
+                // time the leftmost match. The product gets a "+" in front, unless it follows a "/",
+                // so that it combines with the term before it: "2+3*4" becomes "2++12", then "2+12".
                 if (rMultiple.IsMatch(sb.ToString()))
                 {
                     Match Multiple = rMultiple.Match(sb.ToString());
+                    string prefix = sb.ToString(0, Multiple.Index).TrimEnd().EndsWith("/") ? "" : "+";
                     sb.Remove(Multiple.Index, Multiple.Length);
-                    sb.Insert(Multiple.Index, "+" + CalcMultiple(Multiple));
+                    sb.Insert(Multiple.Index, prefix + CalcMultiple(Multiple));
                 }
                 else if (rDivide.IsMatch(sb.ToString()))
                 {
