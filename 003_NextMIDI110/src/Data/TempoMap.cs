@@ -33,8 +33,8 @@ namespace NextMIDI_110.Data
                 return (int)(((MilliSecond * 120.0f) / 60000.0f) * AnPerQN);
                 }
 
-            int oldMilliSec = 0;
-            int MilliSec = 0;
+            int oldMilliSec = (int)(60000 * (p_TempoMapData[0].Tick / 120.0f / AnPerQN));
+            int MilliSec = oldMilliSec;
             // Milliseconds are summed segment by segment with each truncated to int, so long maps
             // drift by up to a millisecond per segment.
             for (int i = 0; i < p_TempoMapData.Length - 1; i++)
@@ -85,7 +85,7 @@ namespace NextMIDI_110.Data
                 {
                 return Tick * 500 / AnPerQN;
                 }
-            int oldMilliSec = 0;
+            int oldMilliSec = p_TempoMapData[0].Tick * 500 / AnPerQN;
             for (int i = 0; i < p_TempoMapData.Length - 1; i++)
                 {
                 // The "<=" makes a tick exactly on a change point take the earlier segment's
