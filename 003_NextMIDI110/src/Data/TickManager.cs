@@ -45,8 +45,8 @@ namespace NextMIDI_110.Data
             if (AdjustLevel != 0)
             {
                 // Adds a half grid step before truncating, so the tick rounds to the nearest step.
-                // With AnPerQN 240 and level 8 the step is 120 and 90 becomes 210, then 120.
-                AdjustTick = AdjustTick + AnPerQN / AdjustLevel;
+                // With AnPerQN 240 and level 8 the step is 120 and 90 becomes 150, then 120.
+                AdjustTick = AdjustTick + AnPerQN * 2 / AdjustLevel;
                 // The step is a whole note divided by the level, so level 4 gives quarter notes
                 // and 8 gives eighths. A level of zero skips quantizing entirely.
                 OneBeat = AnPerQN * 4 / AdjustLevel;
