@@ -51,17 +51,19 @@ namespace NextMIDI_110
                 return;
             }
             NextMIDIData[] oldData = this.p_Data;
-            // Keeps scanning after a removal with the index unchanged, so another match can shift
-            // entries and skip the one that moved into position i.
+            // Keeps scanning after a removal and rechecks position i, since the next entry has
+            // moved into it.
             for (int i = 0; i < this.p_Data.Length; i++)
             {
                 if (this.p_Data[i].ID == ID)
                 {
+                    oldData = this.p_Data;
                     this.p_Data = new NextMIDIData[this.p_Data.Length - 1];
                     for (int j = 0; j < this.p_Data.Length; j++)
                     {
                         this.p_Data[j] = (j < i) ? oldData[j] : oldData[j + 1];
                     }
+                    i--;
                 }
             }
         }
