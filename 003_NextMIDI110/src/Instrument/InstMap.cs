@@ -45,7 +45,7 @@ namespace NextMIDI_110.Instrument
             int ProgramStart = 0;
 
 
-            FileStream fs = new FileStream(FilePath, FileMode.Open);
+            FileStream fs = new FileStream(FilePath, FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs, Encoding.GetEncoding("shift_jis"));
 
             // Everything from "##" to the end of the line is dropped before the command check, so
