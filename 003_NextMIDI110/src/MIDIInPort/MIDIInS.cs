@@ -18,6 +18,7 @@ namespace NextMIDI_110.MIDIInPort
             public bool IsOpen;
             public MIDIHDR LongDataHeader;
             public GCHandle GCH;
+            public IntPtr HeaderPtr;
         }
 
         [DllImport("winmm.dll")]
@@ -35,11 +36,11 @@ namespace NextMIDI_110.MIDIInPort
         [DllImport("winmm.dll")]
         private static extern int midiInStop(uint hMidiIn);
         [DllImport("winmm.dll")]
-        private static extern int midiInPrepareHeader(uint hMidiIn, ref MIDIHDR lpMidiInHdr, int uSize);
+        private static extern int midiInPrepareHeader(uint hMidiIn, IntPtr lpMidiInHdr, int uSize);
         [DllImport("winmm.dll")]
-        private static extern int midiInUnprepareHeader(uint hMidiIn, ref MIDIHDR lpMidiInHdr, int uSize);
+        private static extern int midiInUnprepareHeader(uint hMidiIn, IntPtr lpMidiInHdr, int uSize);
         [DllImport("winmm.dll")]
-        private static extern int midiInAddBuffer(uint hMidiIn, ref MIDIHDR lpMidiInHdr, int uSize);
+        private static extern int midiInAddBuffer(uint hMidiIn, IntPtr lpMidiInHdr, int uSize);
         [DllImport("winmm.dll")]
         private static extern int midiInReset(uint hMidiIn);
 
@@ -117,6 +118,10 @@ namespace NextMIDI_110.MIDIInPort
             int PortNum = SeekPortNum(PortName);
             if (PortNum < 0) { return new MIDIHDR(); }
             if (PortNum >= PortCount) { return new MIDIHDR(); }
+            if (p_MidiInPort[PortNum].HeaderPtr != IntPtr.Zero)
+            {
+                p_MidiInPort[PortNum].LongDataHeader = (MIDIHDR)Marshal.PtrToStructure(p_MidiInPort[PortNum].HeaderPtr, typeof(MIDIHDR));
+            }
             return p_MidiInPort[PortNum].LongDataHeader;
         }
 
@@ -139,7 +144,7 @@ namespace NextMIDI_110.MIDIInPort
                     byte[] src = (byte[])p_MidiInPort[PortNum].GCH.Target;
                     // Only the bytes the driver recorded are copied, never the full 128-byte
                     // buffer.
-                    int size = p_MidiInPort[PortNum].LongDataHeader.dwBytesRecorded;
+                    int size = ((MIDIHDR)Marshal.PtrToStructure(p_MidiInPort[PortNum].HeaderPtr, typeof(MIDIHDR))).dwBytesRecorded;
 
                     byte[] dest = new byte[size];
 
@@ -165,8 +170,8 @@ namespace NextMIDI_110.MIDIInPort
 
             // 44 is the MIDIHDR size passed to winmm for a 32-bit process; the same value is used
             // for every header call.
-            midiInPrepareHeader(p_MidiInPort[PortNum].MidiHandle, ref p_MidiInPort[PortNum].LongDataHeader, 44);
-            midiInAddBuffer(p_MidiInPort[PortNum].MidiHandle, ref p_MidiInPort[PortNum].LongDataHeader, 44);
+            midiInPrepareHeader(p_MidiInPort[PortNum].MidiHandle, p_MidiInPort[PortNum].HeaderPtr, 44);
+            midiInAddBuffer(p_MidiInPort[PortNum].MidiHandle, p_MidiInPort[PortNum].HeaderPtr, 44);
 
         }
 
@@ -209,9 +214,11 @@ namespace NextMIDI_110.MIDIInPort
             p_MidiInPort[PortNum].GCH = GCHandle.Alloc(new byte[128], System.Runtime.InteropServices.GCHandleType.Pinned);
             p_MidiInPort[PortNum].LongDataHeader.lpData = p_MidiInPort[PortNum].GCH.AddrOfPinnedObject().ToInt32();
             p_MidiInPort[PortNum].LongDataHeader.dwBufferLength = 128;
-            midiInPrepareHeader(p_MidiInPort[PortNum].MidiHandle, ref p_MidiInPort[PortNum].LongDataHeader, 44);
+            p_MidiInPort[PortNum].HeaderPtr = Marshal.AllocHGlobal(Math.Max(44, Marshal.SizeOf(typeof(MIDIHDR))));
+            Marshal.StructureToPtr(p_MidiInPort[PortNum].LongDataHeader, p_MidiInPort[PortNum].HeaderPtr, false);
+            midiInPrepareHeader(p_MidiInPort[PortNum].MidiHandle, p_MidiInPort[PortNum].HeaderPtr, 44);
             Application.DoEvents();
-            midiInAddBuffer(p_MidiInPort[PortNum].MidiHandle, ref p_MidiInPort[PortNum].LongDataHeader, 44);
+            midiInAddBuffer(p_MidiInPort[PortNum].MidiHandle, p_MidiInPort[PortNum].HeaderPtr, 44);
             Application.DoEvents();
             // Order matters: the buffer must be prepared and queued before input starts, or early
             // long messages have nowhere to go.
@@ -237,8 +244,11 @@ namespace NextMIDI_110.MIDIInPort
             // Reset returns the queued buffer from the driver before the pinned handle is freed
             // and the device closed.
             midiInReset(portnum);
+            midiInUnprepareHeader(portnum, p_MidiInPort[PortNum].HeaderPtr, 44);
             p_MidiInPort[PortNum].GCH.Free();
             midiInClose(portnum);
+            Marshal.FreeHGlobal(p_MidiInPort[PortNum].HeaderPtr);
+            p_MidiInPort[PortNum].HeaderPtr = IntPtr.Zero;
             p_MidiInPort[PortNum].IsOpen = false;
         }
 
