@@ -204,6 +204,8 @@ namespace NextMIDI_110
                     }
                 }
 
+            recorder = null;
+
             // DataChanged fires even when nothing was inserted or an early return was skipped, so
             // listeners always redraw after a stop.
             OnDataChanged();
