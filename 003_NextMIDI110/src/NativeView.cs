@@ -255,6 +255,7 @@ namespace NextMIDI_110
 			//アタッチされているMIDIDataをWClickEvent
 			if (p_Data			== null) return;
 			if (p_Data.Length	<= NCursorPos) return;
+			if (NCursorPos		< 0) return;
 			if (p_Data[NCursorPos] == null) return;
 
 
@@ -376,6 +377,7 @@ namespace NextMIDI_110
 				int ShowLine = picNative.Height / 16;
 
 				if (!p_MIDIPlay.Playing) break;
+				if (ShowLine <= 0) break;
 
 				if (data.Length <= hp)
 				{
