@@ -284,13 +284,15 @@ namespace NextMIDI_110
 
         /// <summary>
         /// Runs on a background thread started by MIDIPlay_Start and polls every 50 ms until
-        /// midiplay.Playing turns false. It writes the labels directly from that thread rather than
-        /// through Invoke, so controls are touched off the UI thread.
+        /// midiplay.Playing turns false. It writes the labels through Invoke, so controls are
+        /// touched only on the UI thread.
         /// </summary>
         private void PlaySync()
         {
             while (midiplay.Playing)
             {
+                this.Invoke((MethodInvoker)delegate
+                {
                 ReDraw();
                 lblPlayTempo.Text = "Tempo " + midiplay.PlayTempo;
 
@@ -301,9 +303,10 @@ namespace NextMIDI_110
                 lblPlayPosition.Text =
                     position.Measure + " : " + position.Tick;
 
-                // Pumps messages from the polling thread between redraws. The 50 ms sleep gives a
+                // Pumps messages on the UI thread between redraws. The 50 ms sleep gives a
                 // refresh rate of about 20 updates per second while playback runs.
                 Application.DoEvents();
+                });
                 System.Threading.Thread.Sleep(50);
             }
         }
@@ -1047,9 +1050,9 @@ namespace NextMIDI_110
 
         private void Save()
         {
-            // Writes the file in the native format to the current path whenever the file exists,
-            // even if the song was loaded from a .mid file. When the file does not exist, this
-            // falls back to the Save As dialog.
+            // Writes the file in the native format to the current path whenever the file exists.
+            // Only LoadNMF and SaveNMF set that path, so a song read from a .mid file, which has
+            // none, falls back to the Save As dialog.
             if (File.Exists(mididata.FilePath))
             {
                 mididata.SaveNMF(mididata.FilePath);
@@ -1074,7 +1077,11 @@ namespace NextMIDI_110
                     "MIDIファイル(*.mid)|*.mid";
             }
 
-            if (sfd.ShowDialog() != DialogResult.OK) return;
+            if (sfd.ShowDialog() != DialogResult.OK)
+            {
+                saveCanceled = true;
+                return;
+            }
 
             // The output format follows the chosen extension. A name with neither .mid nor .nmd
             // writes nothing.
@@ -1446,21 +1453,24 @@ namespace NextMIDI_110
             if (mididata.SaveStateID == undomanager.StateID) return true;
 
             // The default button is Cancel, so pressing Enter keeps the data. Choosing Yes saves
-            // and proceeds even if the user then cancels the Save As dialog.
+            // and proceeds, unless the user then cancels the Save As dialog.
             DialogResult result = MessageBox.Show("データが編集されています。" +
                  "データを保存しますか？", "Next MIDI", MessageBoxButtons.YesNoCancel,
                  MessageBoxIcon.Warning, MessageBoxDefaultButton.Button3);
             switch (result)
             {
                 case DialogResult.Yes:
+                    saveCanceled = false;
                     Save();
-                    return true;
+                    return !saveCanceled;
                 case DialogResult.No:
                     return true;
                 default:
                     return false;
             }
         }
+
+        private bool saveCanceled;
 
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
