@@ -309,11 +309,16 @@ namespace NextMIDI_110
             get { return nativeView.DataSelectSlot; }
             set
             {
+                if (p_DataSelect != null)
+                {
+                    p_DataSelect.SelectedDataChanged -= new EventHandler(DataSelect_SelectedDataChanged);
+                    p_DataSelect.ViewTrackIDChanged -= DataSelect_ViewTrackIDChanged;
+                }
                 p_DataSelect = value;
                 if (p_DataSelect != null)
                 {
-                    // Handlers are added on every assignment and never removed, so setting the
-                    // same object twice doubles the redraws.
+                    // Handlers of the previous object are removed above, so each assignment
+                    // leaves exactly one set attached.
                     p_DataSelect.SelectedDataChanged += new EventHandler(DataSelect_SelectedDataChanged);
                     p_DataSelect.ViewTrackIDChanged += DataSelect_ViewTrackIDChanged;
                 }
@@ -356,6 +361,12 @@ namespace NextMIDI_110
             get { return nativeView.UndoManagerSlot; }
             set
             {
+                if (p_UndoManager != null)
+                {
+                    p_UndoManager.StateCreated -= new EventHandler(UndoManager_StateCreated);
+                    p_UndoManager.StateBack -= new EventHandler(UndoManager_StateBack);
+                    p_UndoManager.StateForward -= new EventHandler(UndoManager_StateForward);
+                }
                 p_UndoManager = value;
                 if (p_UndoManager != null)
                 {
@@ -392,6 +403,17 @@ namespace NextMIDI_110
 
         private void frmNative_FormClosed(object sender, FormClosedEventArgs e)
         {
+            if (p_DataSelect != null)
+            {
+                p_DataSelect.SelectedDataChanged -= new EventHandler(DataSelect_SelectedDataChanged);
+                p_DataSelect.ViewTrackIDChanged -= DataSelect_ViewTrackIDChanged;
+            }
+            if (p_UndoManager != null)
+            {
+                p_UndoManager.StateCreated -= new EventHandler(UndoManager_StateCreated);
+                p_UndoManager.StateBack -= new EventHandler(UndoManager_StateBack);
+                p_UndoManager.StateForward -= new EventHandler(UndoManager_StateForward);
+            }
             // Raises Deleted so the owner can drop this window from its list when it closes.
             OnDeleted();
         }
