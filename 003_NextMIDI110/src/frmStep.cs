@@ -283,6 +283,12 @@ namespace NextMIDI_110
                 }
             set
                 {
+                if (p_MIDIIn != null)
+                    {
+                    p_MIDIIn.KeyboardDataReceived -=
+                        new EventHandler<MIDIInEventArgs>(MIDIIn_KeyboardDataReceived);
+                    }
+
                 p_MIDIIn = value;
 
                 if (p_MIDIIn != null)
