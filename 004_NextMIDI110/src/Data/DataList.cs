@@ -67,8 +67,8 @@ namespace NextMIDI110.Data
             NextMIDIData[] Temp = p_Data;
             for (int i = 0; i < p_Data.Length; i++)
             {
-                // The loop bound is read again after p_Data shrinks, while Temp keeps the array
-                // from before the removal.
+                // The loop bound is read again after p_Data shrinks, and Temp and the index are
+                // reset after each removal.
                 if (p_Data[i].ID == ID)
                 {
                     p_Data = new NextMIDIData[p_Data.Length - 1];
@@ -93,6 +93,8 @@ namespace NextMIDI110.Data
                             }
                         }
                     }
+                    Temp = p_Data;
+                    i--;
                 }
             }
         }
