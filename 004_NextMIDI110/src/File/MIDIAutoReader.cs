@@ -63,6 +63,7 @@ namespace NextMIDI110.File
 				if (!reader.ReadMTrkHeader())
 				{
 					reader.Close();
+					return result;
 				}
 				reader.ReadTrackLength();
 				tracks[trackIndex] = new MIDITrack();
