@@ -197,55 +197,48 @@ namespace NextMIDI110.File {
 				case 0xF0:
 					switch(data[0]) {
 						case 0xF0:
+							int lenf0 = data[1];
 							if(!IsRunning) {
-								data[1] = br.ReadByte();
-								this.p_TrackSeekPoint++;
+								lenf0 = ReadDelta();
 							}
-							// The SysEx length is read as a single byte, so lengths of 128 or more
-							// are not handled as variable-length.
-							for(int i=0;i<data[1];i++){
-								data[2 + i]=br.ReadByte();
-								p_TrackSeekPoint++;
-							}
-							byte[] retf0 = new byte[1+data[1]];
+							// The SysEx length is read as a variable-length quantity.
+							byte[] retf0 = new byte[1+lenf0];
 							retf0[0] = data[0];
-							for(int i=0;i<data[1];i++){
-								retf0[1 + i] = data[2 + i];
+							for(int i=0;i<lenf0;i++){
+								retf0[1 + i]=br.ReadByte();
+								p_TrackSeekPoint++;
 							}
 							return retf0;
 						case 0xF7:
+							int lenf7 = data[1];
 							if(!IsRunning) {
-								data[1] = br.ReadByte();
-								this.p_TrackSeekPoint++;
+								lenf7 = ReadDelta();
 							}
-							for(int i=0;i<data[1];i++){
-								data[2 + i]=br.ReadByte();
-								p_TrackSeekPoint++;
-							}
-							byte[] retf7 = new byte[2 + data[1]];
+							byte[] retf7 = new byte[2 + lenf7];
 							// The F7 form is returned with a leading F0 and a trailing F7.
 							retf7[0] = 0xF0;
-							for(int i=0;i<data[1];i++){
-								retf7[1 + i] = data[2 + i];
+							for(int i=0;i<lenf7;i++){
+								retf7[1 + i]=br.ReadByte();
+								p_TrackSeekPoint++;
 							}
-							retf7[1 + data[1]] = 0xF7;
+							retf7[1 + lenf7] = 0xF7;
 							return retf7;
 						case 0xff:
 							if(!IsRunning){
 								data[1]=br.ReadByte();
 								this.p_TrackSeekPoint++;
 							}
-							data[2]=br.ReadByte();
-							p_TrackSeekPoint++;
-							// The meta length is also read as a single byte, then the result is
-							// trimmed to FF, type, length, and payload.
-							for(int i=0;i<data[2];i++){
-								data[3+i]=br.ReadByte();
-								p_TrackSeekPoint++;
-							}
-							byte[] ret = new byte[3 + data[2]];
-							for(int i=0;i<ret.Length;i++){
+							int lenff = ReadDelta();
+							data[2]=(byte)lenff;
+							// The meta length is also read as a variable-length quantity, then the
+							// result is trimmed to FF, type, length, and payload.
+							byte[] ret = new byte[3 + lenff];
+							for(int i=0;i<3;i++){
 								ret[i]=data[i];
+							}
+							for(int i=0;i<lenff;i++){
+								ret[3+i]=br.ReadByte();
+								p_TrackSeekPoint++;
 							}
 							return ret;
 						default:
