@@ -351,19 +351,36 @@ namespace NextMIDI110.File
             {
                 return data;
             }
+            // A meta body of 128 to 255 bytes needs a two-byte variable-length quantity.
+            if (data[0] == 0xFF && data[2] >= 0x80)
+            {
+                Byte[] Meta = new Byte[data.Length + 1];
+                Meta[0] = 0xFF;
+                Meta[1] = data[1];
+                Meta[2] = 0x81;
+                Meta[3] = (Byte)(data[2] & 0x7F);
+                Array.Copy(data, 3, Meta, 4, data.Length - 3);
+                return Meta;
+            }
             if (data[0] != 0xF0)
             {
                 return data;
             }
-            Byte[] WriteData = new Byte[data.Length + 1];
+            int len = data.Length - 1;
+            int n = 1;
+            while (n < 5 && (len >> (7 * n)) != 0) { n++; }
+            Byte[] WriteData = new Byte[data.Length + n];
 
             WriteData[0] = 0xF0;
-            // The length is stored in a single byte, not as a variable-length quantity, so it
-            // holds only up to 255.
-            WriteData[1] = (Byte)(data.Length - 1);
+            // The length is stored as a variable-length quantity of 7-bit groups, high group
+            // first, with the top bit set on every byte except the last.
+            for (int k = 0; k < n; k++)
+            {
+                WriteData[1 + k] = (Byte)(((len >> (7 * (n - 1 - k))) & 0x7F) | (k < n - 1 ? 0x80 : 0x00));
+            }
             for (int i = 1; i < data.Length; i++)
             {
-                WriteData[i + 1] = data[i];
+                WriteData[i + n] = data[i];
             }
             return WriteData;
 
@@ -462,7 +479,7 @@ namespace NextMIDI110.File
                             return true;
                         case 0xFF:
                             // A meta event is FF, type, length and then body. Its length is taken
-                            // from one byte, so bodies of 128 bytes or more fail this check.
+                            // from one byte, so bodies of 256 bytes or more fail this check.
                             if (data.Length < 3)
                             {
                                 return false;
