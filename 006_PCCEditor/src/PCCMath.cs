@@ -123,7 +123,7 @@ namespace PCCEditor
 		{
 			// The read order below is the version 1 file layout, so changing it breaks existing
 			// files. Any other version, or a missing "NMPCC" tag, adds nothing.
-			FileStream tFileStream=new FileStream(FilePath,FileMode.Open);
+			FileStream tFileStream=new FileStream(FilePath,FileMode.Open,FileAccess.Read);
 			BinaryReader tReader=new BinaryReader(tFileStream);
 			if(tReader.ReadString()=="NMPCC")	//識別文字列を検出したら
 			{
