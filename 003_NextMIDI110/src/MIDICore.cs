@@ -35,7 +35,7 @@ namespace NextMIDI_110
             // kept and the stream is not closed.
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(FilePath, System.IO.FileMode.Open);
+                System.IO.FileStream fs = new System.IO.FileStream(FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.IO.StreamReader sr = new System.IO.StreamReader(fs, Encoding.GetEncoding("shift_jis"));
 
                 string mes = "";

@@ -69,7 +69,7 @@ namespace NextMIDI_110 {
                 return;
             }
 
-            FileStream fs = new FileStream(System.Windows.Forms.Application.StartupPath + "\\config.ini", FileMode.Open);
+            FileStream fs = new FileStream(System.Windows.Forms.Application.StartupPath + "\\config.ini", FileMode.Open, FileAccess.Read);
             // The file is read and written as Shift_JIS, so the port names written by Save read
             // back the same.
             StreamReader sr = new StreamReader(fs, Encoding.GetEncoding("shift_jis"));

@@ -21,7 +21,8 @@ namespace NextMIDI_110
         {
             FileStream fs = new FileStream(
                 FilePath,
-                FileMode.Open
+                FileMode.Open,
+                FileAccess.Read
             );
             BinaryReader br = new BinaryReader(fs);
             string FileHeader = br.ReadString();

@@ -2295,7 +2295,7 @@ namespace PCCEditor
 			ofd.Title = "PCC Editor - [PCCデータの読み込み]";
 			ofd.Filter = "PCC拡張ファイル(*.pcc)|*.pcc";
 			if(ofd.ShowDialog() != DialogResult.OK) return;
-			FileStream fs = new FileStream(ofd.FileName, FileMode.Open);
+			FileStream fs = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read);
 			BinaryReader br = new BinaryReader(fs);
 			// A file whose first string is not the "NMPCC" tag is rejected with a message, and no
 			// fields are read from it.

@@ -406,7 +406,7 @@ namespace NextMIDI_110.Data
 
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(FilePath, System.IO.FileMode.Open);
+                System.IO.FileStream fs = new System.IO.FileStream(FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 MIDIReader mfr = new MIDIReader(fs);
 
                 // ヘッダチャンクを読み込む

@@ -32,7 +32,7 @@ namespace NextMIDI110.File
 		{
 			MIDIFileData result;
 			result = default(MIDIFileData);
-			FileStream input = new FileStream(FilePath, FileMode.Open);
+			FileStream input = new FileStream(FilePath, FileMode.Open, FileAccess.Read);
 			MIDIReader reader = new MIDIReader(input);
 			if (!reader.ReadMThdHeader())
 			{

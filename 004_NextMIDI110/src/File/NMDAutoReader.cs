@@ -15,7 +15,7 @@ namespace NextMIDI110.File
         {
             NMDFileData R = new NMDFileData();
 
-            System.IO.FileStream f1 = new System.IO.FileStream(FilePath, System.IO.FileMode.Open);
+            System.IO.FileStream f1 = new System.IO.FileStream(FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             NMDReader nr = new NMDReader(f1);
 
             if (!nr.ReadNMDHeader())
