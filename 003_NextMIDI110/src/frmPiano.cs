@@ -187,6 +187,17 @@ namespace NextMIDI_110
 
         private void frmPiano_FormClosed(object sender, FormClosedEventArgs e)
         {
+            if (p_DataSelect != null)
+            {
+                p_DataSelect.SelectedDataChanged -= new EventHandler(DataSelect_SelectedDataChanged);
+                p_DataSelect.ViewTrackIDChanged -= DataSelect_ViewTrackIDChanged;
+            }
+            if (p_UndoManager != null)
+            {
+                p_UndoManager.StateCreated -= new EventHandler(UndoManager_StateChanged);
+                p_UndoManager.StateBack -= new EventHandler(UndoManager_StateChanged);
+                p_UndoManager.StateForward -= new EventHandler(UndoManager_StateChanged);
+            }
             OnDeleted();
         }
         #endregion
@@ -242,10 +253,12 @@ namespace NextMIDI_110
             set { pianoView.MIDIPlaySlot = value; }
         }
 
+        private UndoManager p_UndoManager;
         public UndoManager UndoManagerSlot
         {
             set
             {
+                p_UndoManager = value;
                 if (value != null)
                 {
                     value.StateCreated += new EventHandler(UndoManager_StateChanged);
