@@ -41,9 +41,24 @@ namespace NextMIDI.Tests
 			w.WriteData(E(0, 0x90, 60, 100));
 			w.WriteData(E(200, 0x90, 60, 0));
 			w.WriteData(E(200, 0xF0, 0x7E, 0x7F, 0x09, 0x01, 0xF7));
+			// A bulk dump and a text of 128 bytes or more take a two-byte length.
+			byte[] dump = new byte[200];
+			dump[0] = 0xF0;
+			dump[199] = 0xF7;
+			w.WriteData(E(200, dump));
+			byte[] text = new byte[133];
+			text[0] = 0xFF;
+			text[1] = 0x01;
+			text[2] = 130;
+			w.WriteData(E(200, text));
 			w.WriteData(E(100200, 0xB0, 7, 90));
 			w.WriteEndOfTrack();
 			w.DelayWriteTrackLength();
+
+			// The lengths are variable-length quantities, as in any standard MIDI file.
+			string hex = System.BitConverter.ToString(ms.ToArray());
+			Assert.Contains("F0-81-47-00", hex);
+			Assert.Contains("FF-01-81-02-00", hex);
 
 			MIDIReader r = new MIDIReader(new BinaryReader(new MemoryStream(ms.ToArray())));
 			Assert.True(r.ReadMThdHeader());
@@ -53,14 +68,16 @@ namespace NextMIDI.Tests
 			Assert.Equal(480, r.ReadAnPerQN());
 			List<MIDIFileElement> read = ReadTrack(r);
 
-			Assert.Equal(new[] { 0, 0, 0, 200, 200, 100200, 100200 }, read.ConvertAll(e => e.Tick));
+			Assert.Equal(new[] { 0, 0, 0, 200, 200, 200, 200, 100200, 100200 }, read.ConvertAll(e => e.Tick));
 			Assert.Equal(new byte[] { 0xFF, 0x51, 0x03, 0x07, 0xA1, 0x20 }, read[0].Data);
 			Assert.Equal(new byte[] { 0xC0, 0x05 }, read[1].Data);
 			// A note on with velocity 0 comes back as a note off.
 			Assert.Equal(new byte[] { 0x80, 60, 64 }, read[3].Data);
 			Assert.Equal(new byte[] { 0xF0, 0x7E, 0x7F, 0x09, 0x01, 0xF7 }, read[4].Data);
-			Assert.Equal(new byte[] { 0xB0, 7, 90 }, read[5].Data);
-			Assert.Equal(new byte[] { 0xFF, 0x2F, 0x00 }, read[6].Data);
+			Assert.Equal(dump, read[5].Data);
+			Assert.Equal(text, read[6].Data);
+			Assert.Equal(new byte[] { 0xB0, 7, 90 }, read[7].Data);
+			Assert.Equal(new byte[] { 0xFF, 0x2F, 0x00 }, read[8].Data);
 		}
 
 		[Fact]

@@ -33,13 +33,14 @@ namespace NextMIDI.Tests
 			{
 				MIDIData data = main.Get<MIDIData>("mididata");
 				int track = data.GetTrackID(1);
-				NextMIDINote[] notes = { Note(track, 0, 60), Note(track, 480, 62), Note(track, 1200, 64) };
+				// Selected out of tick order, with a chord at tick 0.
+				NextMIDINote[] notes = { Note(track, 480, 62), Note(track, 0, 60), Note(track, 1200, 64), Note(track, 0, 67) };
 				foreach (NextMIDINote n in notes) data.Insert(n);
 				main.Get<DataSelect>("dataselect").SetSelectedData(notes);
 
 				ClickPianoMenu(main, "ノート長の自動調整");
 
-				Assert.Equal(new[] { 480, 720, 100 }, data.GetData<NextMIDINote>(track).Select(n => n.TickLen));
+				Assert.Equal(new[] { 480, 480, 720, 100 }, data.GetData<NextMIDINote>(track).Select(n => n.TickLen));
 				UndoManager undo = main.Get<UndoManager>("undomanager");
 				Assert.Equal("ノート長の自動調整", undo.UndoBuffer.Last().Title);
 			}
