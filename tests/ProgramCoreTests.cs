@@ -115,6 +115,35 @@ namespace NextMIDI.Tests
 		}
 
 		[Fact]
+		public void SavePromptAnsweredYesThenSaveAsCancelledKeepsTheEdits()
+		{
+			using (MainWindow main = new MainWindow())
+			{
+				MIDIData song = main.Get<MIDIData>("mididata");
+				song.Insert(Note(song.GetTrackID(1), 0, 60));
+				main.Get<UndoManager>("undomanager").CreateState("ノート");
+				// はい on the prompt, then キャンセル in the Save As dialog.
+				UIHelper.OpenFileDialogsIn(Path.GetTempPath());
+				Timer t = new Timer { Interval = 100 };
+				t.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					{
+						Button yes = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+						if (yes != null) yes.PerformClick();
+						else if (UIHelper.FindFileNameBox(f) != null && f.CancelButton != null) ((Button)f.CancelButton).PerformClick();
+					}
+				};
+				t.Start();
+				bool permitted = (bool)UIHelper.Call(main.Form, "PermitClear");
+				t.Dispose();
+
+				Assert.False(permitted);
+				Assert.Single(song.GetData<NextMIDINote>(song.GetTrackID(1)));
+			}
+		}
+
+		[Fact]
 		public void BarsBeforeTheFirstTimeSignatureCountAsFourFour()
 		{
 			using (MainWindow main = new MainWindow())

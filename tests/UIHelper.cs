@@ -29,8 +29,7 @@ namespace NextMIDI.Tests
 		/// </summary>
 		public static void CallWithFileDialog(object owner, string name, string path)
 		{
-			typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")?.GetMethod("SetValue", Any)
-				?.Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetDirectoryName(path) });
+			OpenFileDialogsIn(System.IO.Path.GetDirectoryName(path));
 			Timer t = new Timer();
 			t.Interval = 100;
 			t.Tick += delegate
@@ -50,7 +49,13 @@ namespace NextMIDI.Tests
 			finally { t.Dispose(); }
 		}
 
-		static ComboBox FindFileNameBox(Control parent)
+		internal static void OpenFileDialogsIn(string folder)
+		{
+			typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")?.GetMethod("SetValue", Any)
+				?.Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
+		}
+
+		internal static ComboBox FindFileNameBox(Control parent)
 		{
 			foreach (Control c in parent.Controls)
 			{
