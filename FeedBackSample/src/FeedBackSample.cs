@@ -251,12 +251,12 @@ namespace FeedBackSample
             if (e.KeyCode == Keys.Space)
             {
                 picState.BackColor = Color.LightBlue;
-                MIDICC foo = new MIDICC();
-                foo.BaseTrackID = sendinfo.ID;
-                foo.CH = sendinfo.SendCH;
-                foo.CCNum = 64;
-                foo.CCValue = 127;
-                feedback.SendFeedBack(foo);
+                MIDICC holdCC = new MIDICC();
+                holdCC.BaseTrackID = sendinfo.ID;
+                holdCC.CH = sendinfo.SendCH;
+                holdCC.CCNum = 64;
+                holdCC.CCValue = 127;
+                feedback.SendFeedBack(holdCC);
             }
         }
 
@@ -272,13 +272,13 @@ namespace FeedBackSample
             if (e.KeyCode == Keys.Space)
             {
                 picState.BackColor = Color.White;
-                MIDICC foo = new MIDICC();
-                foo.BaseTrackID = sendinfo.ID;
-                foo.CH = sendinfo.SendCH;
-                foo.CCNum = 64;
+                MIDICC holdCC = new MIDICC();
+                holdCC.BaseTrackID = sendinfo.ID;
+                holdCC.CH = sendinfo.SendCH;
+                holdCC.CCNum = 64;
                 // Value 0 is hold-off; the panel returns to white to match.
-                foo.CCValue = 0;
-                feedback.SendFeedBack(foo);
+                holdCC.CCValue = 0;
+                feedback.SendFeedBack(holdCC);
             }
         }
 

@@ -32,18 +32,18 @@ namespace NMExtend.GM
    {
     // Any failure while building the view is swallowed, so both types stay registered even if the
     // "GM" branch never reaches the tree.
-    DataNode D1 = new DataNode();
-    DataNode D2 = new DataNode();
-    DataNode D3 = new DataNode();
+    DataNode GMNode = new DataNode();
+    DataNode ResetNode = new DataNode();
+    DataNode VolumeNode = new DataNode();
 
-    D2.SetData(new GMReset());
-    D3.SetData(new MasterVolume());
-    D1.ViewName = "GM";
-    D2.ViewName = "GM Reset";
-    D3.ViewName = "Master Volume";
-    D1.Add(D2);
-    D1.Add(D3);
-    p_INextMIDI.DataManager.DataTree.RootNode.Add(D1);
+    ResetNode.SetData(new GMReset());
+    VolumeNode.SetData(new MasterVolume());
+    GMNode.ViewName = "GM";
+    ResetNode.ViewName = "GM Reset";
+    VolumeNode.ViewName = "Master Volume";
+    GMNode.Add(ResetNode);
+    GMNode.Add(VolumeNode);
+    p_INextMIDI.DataManager.DataTree.RootNode.Add(GMNode);
    }
    catch { }
   }

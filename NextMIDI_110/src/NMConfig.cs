@@ -80,11 +80,11 @@ namespace NextMIDI_110 {
             Regex SettingLine = new Regex(@"(?<commandtype>\S+)\s*(?<value>.*)", RegexOptions.Compiled);
             // Accepts 'fullpath','portname' in single quotes; anything after the second quoted
             // value is ignored.
-            Regex NoNoutputPort = new Regex(@"\s*['](?<fullpath>[^']+)[']\s*,\s*['](?<portname>[^']+)['].*", RegexOptions.Compiled);
+            Regex quotedPort = new Regex(@"\s*['](?<fullpath>[^']+)[']\s*,\s*['](?<portname>[^']+)['].*", RegexOptions.Compiled);
             // The bus number must be 0-63, for example "OUTBUS 12,'a','b'"; a number outside that
             // range makes the line not match, and it is skipped.
-            Regex haveNoutputPort = new Regex(@"\s*(?<num>(([1-5]?[0-9])|[6][0-3]))\s*,\s*['](?<fullpath>[^']+)[']\s*,\s*['](?<portname>[^']+)['].*", RegexOptions.Compiled);
-            Regex keybordport = new Regex(@"\s*['](?<text>[^']+)[']", RegexOptions.Compiled);
+            Regex busPort = new Regex(@"\s*(?<num>(([1-5]?[0-9])|[6][0-3]))\s*,\s*['](?<fullpath>[^']+)[']\s*,\s*['](?<portname>[^']+)['].*", RegexOptions.Compiled);
+            Regex quotedText = new Regex(@"\s*['](?<text>[^']+)[']", RegexOptions.Compiled);
 
             MIDIOutPortInfo[] MIDIOutInfo = this.p_MIDIOut.GetDeviceInfo();
             MIDIInPortInfo[] MIDIInInfo = this.p_MIDIIn.GetDeviceInfo();
@@ -105,10 +105,10 @@ namespace NextMIDI_110 {
 
                             case "USEOUT":
 
-                                if (!NoNoutputPort.IsMatch(CommandMatch.Groups["value"].Value)) {
+                                if (!quotedPort.IsMatch(CommandMatch.Groups["value"].Value)) {
                                     break;
                                 }
-                                Match USEOUT = NoNoutputPort.Match(CommandMatch.Groups["value"].Value);
+                                Match USEOUT = quotedPort.Match(CommandMatch.Groups["value"].Value);
 
                                 if (MIDIOutInfo == null) {
                                     break;
@@ -124,10 +124,10 @@ namespace NextMIDI_110 {
                                 break;
 
                             case "USEIN":
-                                if (!NoNoutputPort.IsMatch(CommandMatch.Groups["value"].Value)) {
+                                if (!quotedPort.IsMatch(CommandMatch.Groups["value"].Value)) {
                                     break;
                                 }
-                                Match USEIN = NoNoutputPort.Match(CommandMatch.Groups["value"].Value);
+                                Match USEIN = quotedPort.Match(CommandMatch.Groups["value"].Value);
 
                                 if (MIDIInInfo == null) {
                                     break;
@@ -144,10 +144,10 @@ namespace NextMIDI_110 {
                                 break;
 
                             case "OUTBUS":
-                                if (!haveNoutputPort.IsMatch(CommandMatch.Groups["value"].Value)) {
+                                if (!busPort.IsMatch(CommandMatch.Groups["value"].Value)) {
                                     break;
                                 }
-                                Match OUTBUS = haveNoutputPort.Match(CommandMatch.Groups["value"].Value);
+                                Match OUTBUS = busPort.Match(CommandMatch.Groups["value"].Value);
 
                                 if (MIDIOutInfo == null) {
                                     break;
@@ -167,10 +167,10 @@ namespace NextMIDI_110 {
                                 break;
 
                             case "INBUS":
-                                if (!haveNoutputPort.IsMatch(CommandMatch.Groups["value"].Value)) {
+                                if (!busPort.IsMatch(CommandMatch.Groups["value"].Value)) {
                                     break;
                                 }
-                                Match INBUS = haveNoutputPort.Match(CommandMatch.Groups["value"].Value);
+                                Match INBUS = busPort.Match(CommandMatch.Groups["value"].Value);
 
                                 if (MIDIInInfo == null) {
                                     break;
@@ -186,10 +186,10 @@ namespace NextMIDI_110 {
                                 break;
 
                             case "KEYBOARD":
-                                if (!NoNoutputPort.IsMatch(CommandMatch.Groups["value"].Value)) {
+                                if (!quotedPort.IsMatch(CommandMatch.Groups["value"].Value)) {
                                     break;
                                 }
-                                Match KEYBOARD = NoNoutputPort.Match(CommandMatch.Groups["value"].Value);
+                                Match KEYBOARD = quotedPort.Match(CommandMatch.Groups["value"].Value);
 
                                 if (MIDIInInfo == null) {
                                     break;
@@ -203,10 +203,10 @@ namespace NextMIDI_110 {
                                 break;
 
                             case "DEFINST":
-                                if (keybordport.IsMatch(CommandMatch.Groups["value"].Value)) {
-                                    Match tmpKB = keybordport.Match(CommandMatch.Groups["value"].Value);
+                                if (quotedText.IsMatch(CommandMatch.Groups["value"].Value)) {
+                                    Match DefInst = quotedText.Match(CommandMatch.Groups["value"].Value);
                                     // DEFINST takes the first quoted text on the line.
-                                    this.p_MIDIData.DefaultInstMap = tmpKB.Groups["text"].Value;
+                                    this.p_MIDIData.DefaultInstMap = DefInst.Groups["text"].Value;
                                 }
                                 break;
 

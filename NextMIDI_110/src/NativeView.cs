@@ -351,7 +351,7 @@ namespace NextMIDI_110
 			if (p_MIDIPlay == null) return;
 
 			System.Drawing.StringFormat sf = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.DirectionRightToLeft);
-			NextMIDIData[] AllSelecetedData = p_DataSelect.GetSelectedData();
+			NextMIDIData[] AllSelectedData = p_DataSelect.GetSelectedData();
 
 			// wx is the width of one digit and wz is whatever is left over in a four-digit string,
 			// so numbers can be right-aligned against NDataX by their digit count.
@@ -436,12 +436,12 @@ namespace NextMIDI_110
 					SequentialTime prevST = p_TickManager.MTimeAdjust(LastPrevST.Measure, data[i].Tick - LastTick + LastPrevST.Tick, 0);
 
 					bool DataSelected = false;
-					if (AllSelecetedData != null)
+					if (AllSelectedData != null)
 					{
-						for (int j = 0; j < AllSelecetedData.Length; j++)
+						for (int j = 0; j < AllSelectedData.Length; j++)
 						{
-							if (AllSelecetedData[j] != null &&
-								data[i].ID == AllSelecetedData[j].ID)
+							if (AllSelectedData[j] != null &&
+								data[i].ID == AllSelectedData[j].ID)
 							{
 								DataSelected = true;
 							}

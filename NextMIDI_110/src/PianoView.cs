@@ -678,21 +678,21 @@ namespace NextMIDI_110
 			MouseX = e.X;
 			MouseY = e.Y;
 
-            int MytempA = 127 - IShowY - MouseY / p_PianoRoleProperty.VNoteHeight;
+            int NoteNumber = 127 - IShowY - MouseY / p_PianoRoleProperty.VNoteHeight;
 
-            if (MytempA < 0)
+            if (NoteNumber < 0)
             {
-                MytempA = 0;
+                NoteNumber = 0;
             }
-            else if (MytempA > 127)
+            else if (NoteNumber > 127)
             {
-                MytempA = 127;
+                NoteNumber = 127;
             }
 
 			MMusicX = p_TickManager.MTimeToTickSum(XToMTime(MouseX, this.AGridSize));
-            MMusicY = MytempA;
+            MMusicY = NoteNumber;
 
-            p_Status_NoteHeight = MytempA.ToString() + ":" + NextMIDINote.NHeightToNName(MytempA);
+            p_Status_NoteHeight = NoteNumber.ToString() + ":" + NextMIDINote.NHeightToNName(NoteNumber);
 			p_Status_MTime = XToMTime(e.X, p_GridSize).Measure + ":" + XToMTime(e.X, p_GridSize).Tick;
 
             OnStatusChanged();
@@ -1566,9 +1566,9 @@ namespace NextMIDI_110
                     {
                         FControlDrawing = true;
 
-						SequentialTime lSqtl = XToMTime(e.X, this.CnGridSize);
+						SequentialTime StartST = XToMTime(e.X, this.CnGridSize);
 
-                        FControlDrawStartX = MTimeToX(lSqtl.Measure,lSqtl.Tick);
+                        FControlDrawStartX = MTimeToX(StartST.Measure,StartST.Tick);
                         FControlDrawStartY = 127 - e.Y;
                         FControlDrawEndX = FControlDrawStartX;
                         FControlDrawEndY = FControlDrawStartY;
@@ -1582,9 +1582,9 @@ namespace NextMIDI_110
                             bool rev = false;
 
                             SequentialTime StST = XToMTime(FControlDrawStartX, CnGridSize);
-                            SequentialTime EedST = XToMTime(e.X, CnGridSize);
+                            SequentialTime EndST = XToMTime(e.X, CnGridSize);
 
-                            FControlDrawEndX = MTimeToX(EedST.Measure, EedST.Tick);
+                            FControlDrawEndX = MTimeToX(EndST.Measure, EndST.Tick);
                             FControlDrawEndY = 127 - e.Y;
 
                             // The two clicks may be made right to left. The x positions, the
@@ -1602,13 +1602,13 @@ namespace NextMIDI_110
 
                                 rev = true;
 
-                                SequentialTime SqTemp = EedST;
-                                EedST = StST;
+                                SequentialTime SqTemp = EndST;
+                                EndST = StST;
                                 StST = SqTemp;
                             }
 
                             int TickLeftA = p_TickManager.MTimeToTickSum(StST);
-                            int TickRightA = p_TickManager.MTimeToTickSum(EedST);
+                            int TickRightA = p_TickManager.MTimeToTickSum(EndST);
 
                             NextMIDIData[] NTemp1 = p_MIDIData.GetData(p_DataSelect.GetViewTrackID(this.p_WSyncID), delegate(NextMIDIData data)
                               {
@@ -1646,7 +1646,7 @@ namespace NextMIDI_110
 
                             }
 
-                            int Temp2 = p_TickManager.MTimeToTickSum(EedST) - p_TickManager.MTimeToTickSum(StST);
+                            int Temp2 = p_TickManager.MTimeToTickSum(EndST) - p_TickManager.MTimeToTickSum(StST);
 
                             double Ratio1 = 0;
                             Byte RT1 = 0;

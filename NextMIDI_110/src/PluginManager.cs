@@ -38,10 +38,10 @@ namespace NextMIDI_110 {
 					if (ExtType.IsClass && ExtType.IsPublic && !ExtType.IsAbstract &&
 					   ExtType.GetInterface(strPlugin) != null) {
 						// プラグイン インスタンス生成
-						NextMIDI110.IPluginMaster pluginTest = (NextMIDI110.IPluginMaster)extAssem.CreateInstance(ExtType.FullName);
+						NextMIDI110.IPluginMaster plugin = (NextMIDI110.IPluginMaster)extAssem.CreateInstance(ExtType.FullName);
 
 						// プラグインを管理する配列に登録
-						AddPlugin(pluginTest, FileName);
+						AddPlugin(plugin, FileName);
 						// Only the first matching type in each file is registered.
 						break;
 					}

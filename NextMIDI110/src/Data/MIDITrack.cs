@@ -154,9 +154,9 @@ namespace NextMIDI110.Data
                                 // pending list and enters the track. CombineTick is set before
                                 // insertion, so for a note the length is the off tick minus the on
                                 // tick.
-                                bool RequireRemove = ((ICombineData)NMD).CombineFromMIDI(MIDIBytes);
+                                bool RequireCombine = ((ICombineData)NMD).CombineFromMIDI(MIDIBytes);
                                 ((ICombineData)NMD).CombineTick = MIDIList[i].Tick;
-                                if (!RequireRemove) {
+                                if (!RequireCombine) {
                                     combine.Remove(NMD);
                                     NMD.BaseTrackID = this.trackbase.ID;
                                     Insert(NMD);

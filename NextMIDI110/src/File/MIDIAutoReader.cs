@@ -80,16 +80,16 @@ namespace NextMIDI110.File
 		{
 			while (!mr.ReachEndOfTrack)
 			{
-				MIDIFileElement mIDIFileElement = mr.ReadData();
-				if (mIDIFileElement.Data != null)
+				MIDIFileElement element = mr.ReadData();
+				if (element.Data != null)
 				{
 					// Remembers the channel of the last channel message (status 0x80-0xEF) as the
 					// track's send channel.
-					if (mIDIFileElement.Data.Length >= 1 && mIDIFileElement.Data[0] >= 128 && mIDIFileElement.Data[0] <= 239)
+					if (element.Data.Length >= 1 && element.Data[0] >= 128 && element.Data[0] <= 239)
 					{
-						target.SendCH = (byte)(mIDIFileElement.Data[0] & 15);
+						target.SendCH = (byte)(element.Data[0] & 15);
 					}
-					this.SetData(mIDIFileElement, target, manager);
+					this.SetData(element, target, manager);
 				}
 			}
 		}
@@ -115,9 +115,9 @@ namespace NextMIDI110.File
 					Match match = regex.Match(NMMath.BytesToHexStr(rd.Data));
 					if (match != Match.Empty && match.Index == 0)
 					{
-						bool flag = ((ICombineData)nextMIDIData).CombineFromMIDI(rd.Data);
+						bool RequireCombine = ((ICombineData)nextMIDIData).CombineFromMIDI(rd.Data);
 						((ICombineData)nextMIDIData).CombineTick = rd.Tick;
-						if (!flag)
+						if (!RequireCombine)
 						{
 							this.combine.Remove(nextMIDIData);
 							nextMIDIData.BaseTrackID = target.ID;
@@ -151,14 +151,14 @@ namespace NextMIDI110.File
 			// text is decoded as Shift_JIS.
 			if (rd.Data.Length > 3 && rd.Data[0] == 255 && rd.Data[1] == 3)
 			{
-				byte[] array = new byte[checked(rd.Data.Length - 3)];
-				int num2 = 0;
-				while (num2 < array.Length)
+				byte[] titleBytes = new byte[checked(rd.Data.Length - 3)];
+				int i = 0;
+				while (i < titleBytes.Length)
 				{
-					array[num2] = rd.Data[checked(num2 + 3)];
-					num2 = checked(num2 + 1);
+					titleBytes[i] = rd.Data[checked(i + 3)];
+					i = checked(i + 1);
 				}
-				string text = Encoding.GetEncoding("shift_jis").GetString(array);
+				string text = Encoding.GetEncoding("shift_jis").GetString(titleBytes);
 				if (this.MIDITitleRead)
 				{
 					target.Title = text;

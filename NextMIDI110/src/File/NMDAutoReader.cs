@@ -106,9 +106,9 @@ namespace NextMIDI110.File
                         // A true result means the event wants more messages. False means it is
                         // complete and goes into the track at its first tick, while CombineTick
                         // holds the tick of this message.
-                        bool Success = ((ICombineData)NewData).CombineFromMIDI((byte[])rd.Data);
+                        bool RequireCombine = ((ICombineData)NewData).CombineFromMIDI((byte[])rd.Data);
                         ((ICombineData)NewData).CombineTick = rd.Tick;
-                        if (!Success)
+                        if (!RequireCombine)
                         {
                             this.combine.Remove(NewData);
                             NewData.BaseTrackID = target.ID;

@@ -576,12 +576,12 @@ namespace NextMIDI_110.Data
                         if (Mc.Index == 0)
                         {
                             // ベースのトラックID、チャンネルID、送信ポートを倣う。
-                            bool isCombined = ((ICombineData)Data).CombineFromMIDI(rd.Data);
+                            bool RequireCombine = ((ICombineData)Data).CombineFromMIDI(rd.Data);
 
                             // アタックタイムは後から。
                             ((ICombineData)Data).CombineTick = rd.Tick;
 
-                            if (isCombined == false)
+                            if (RequireCombine == false)
                             {
                                 combine.Remove(Data);
                                 // The track ID is taken from the track where the completing
@@ -1091,17 +1091,17 @@ namespace NextMIDI_110.Data
 
                     // The old array is kept so that the tracks on either side of the removed index
                     // can be copied across.
-                    MIDITrack[] NewData = p_Data;
+                    MIDITrack[] oldData = p_Data;
                     p_Data = new MIDITrack[p_Data.Length - 1];
 
-                    for (int TundeCnt = 0; TundeCnt < TrackCnt; TundeCnt++)
+                    for (int i = 0; i < TrackCnt; i++)
                     {
-                        p_Data[TundeCnt] = NewData[TundeCnt];
+                        p_Data[i] = oldData[i];
                     }
 
-                    for (int TundeCnt = TrackCnt + 1; TundeCnt < NewData.Length; TundeCnt++)
+                    for (int i = TrackCnt + 1; i < oldData.Length; i++)
                     {
-                        p_Data[TundeCnt - 1] = NewData[TundeCnt];
+                        p_Data[i - 1] = oldData[i];
                     }
 
                     OnTrackListChanged();
@@ -1158,16 +1158,16 @@ namespace NextMIDI_110.Data
                 }
             }
 
-            MIDITrack[] NewData = p_Data;
+            MIDITrack[] oldData = p_Data;
             p_Data = new MIDITrack[TrackID.Length];
 
             for (int TrackCnt = 0; TrackCnt < p_Data.Length; TrackCnt++)
             {
-                for (int TrackCnt2 = 0; TrackCnt2 < NewData.Length; TrackCnt2++)
+                for (int TrackCnt2 = 0; TrackCnt2 < oldData.Length; TrackCnt2++)
                 {
-                    if (TrackID[TrackCnt] == NewData[TrackCnt2].ID)
+                    if (TrackID[TrackCnt] == oldData[TrackCnt2].ID)
                     {
-                        p_Data[TrackCnt] = NewData[TrackCnt2];
+                        p_Data[TrackCnt] = oldData[TrackCnt2];
                         break;
                     }
                 }
