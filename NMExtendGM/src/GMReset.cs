@@ -7,7 +7,7 @@ namespace NMExtend.GM
   /// <summary>
   /// Default until SetTypeID runs; shared by every instance of this type.
   /// </summary>
-  private static int p_DType = 8192;
+  private static int p_DType = DataType.Invalid;
 
   #region データ型
 

@@ -6,7 +6,7 @@ namespace NMExtend.GM
  public class MasterVolume:CHIgnoreData, IControllable
  {
   private byte p_Value = 0;
-  private static int p_DType = 8192;
+  private static int p_DType = DataType.Invalid;
 
   #region DType
   public override int DType

@@ -20,7 +20,7 @@ namespace NextMIDI_110
         public DataManager()
         {
             // Handed-out type IDs start at 1001, which keeps them apart from the lower IDs.
-            p_DataTypeID.SetID(1001);
+            p_DataTypeID.SetID(DataType.LowestFree);
 
             // 表示ツリーを作成
             p_ViewTree.Lock();

@@ -757,7 +757,7 @@ namespace NextMIDI_110
 				{
 					// Each selected row is counted from the cursor row, so the selection is taken
 					// to start at NCursorPos; rows past the end stop the loop.
-					int dataindex = (int)this.NCursorPos + i;
+					int dataindex = this.NCursorPos + i;
 					if (dataindex < 0)
 					{
 						dataindex = 0;
@@ -789,10 +789,10 @@ namespace NextMIDI_110
 							{
 								p_Data[dataindex].Tick =
 									Convert.ToInt32(calcobj.Calc(
-										p_Data[(int)dataindex].Tick.ToString() + text,
+										p_Data[dataindex].Tick.ToString() + text,
 										i,
 										p_DataSelect.GetSelectedDataCount(),
-										p_Data[(int)dataindex].Tick.ToString()));
+										p_Data[dataindex].Tick.ToString()));
 							}
 							catch{}
 						}
@@ -808,7 +808,7 @@ namespace NextMIDI_110
 						switch (this.NEditData)
 						{
 							case NEditDataFlags.Data:
-								if (p_Data[(int)dataindex].Field1_NeedCalc)
+								if (p_Data[dataindex].Field1_NeedCalc)
 								{
 									// A leading operator applies to the existing value, for
 									// example "+5" on "60" evaluates "60+5"; any other text is
@@ -816,7 +816,7 @@ namespace NextMIDI_110
 									// passed to Calc.
 									if (text.StartsWith("+") || text.StartsWith("-") || text.StartsWith("*") || text.StartsWith("/"))
 									{
-										f = p_Data[(int)dataindex].Field1 + text;
+										f = p_Data[dataindex].Field1 + text;
 									}
 									else
 									{
@@ -826,16 +826,16 @@ namespace NextMIDI_110
 										f,
 										i,
 										p_DataSelect.GetSelectedDataCount(),
-										p_Data[(int)dataindex].Field1.ToString());
+										p_Data[dataindex].Field1.ToString());
 								}
-								p_Data[(int)dataindex].Field1 = f;
+								p_Data[dataindex].Field1 = f;
 								break;
 							case NEditDataFlags.Param1:
-								if (p_Data[(int)dataindex].Field2_NeedCalc)
+								if (p_Data[dataindex].Field2_NeedCalc)
 								{
 									if (text.StartsWith("+") || text.StartsWith("-") || text.StartsWith("*") || text.StartsWith("/"))
 									{
-										f = p_Data[(int)dataindex].Field2 + text;
+										f = p_Data[dataindex].Field2 + text;
 									}
 									else
 									{
@@ -845,16 +845,16 @@ namespace NextMIDI_110
 										f,
 										i,
 										p_DataSelect.GetSelectedDataCount(),
-										p_Data[(int)dataindex].Field2.ToString());
+										p_Data[dataindex].Field2.ToString());
 								}
-								p_Data[(int)dataindex].Field2 = f;
+								p_Data[dataindex].Field2 = f;
 								break;
 							case NEditDataFlags.Param2:
-								if (p_Data[(int)dataindex].Field3_NeedCalc)
+								if (p_Data[dataindex].Field3_NeedCalc)
 								{
 									if (text.StartsWith("+") || text.StartsWith("-") || text.StartsWith("*") || text.StartsWith("/"))
 									{
-										f = p_Data[(int)dataindex].Field3 + text;
+										f = p_Data[dataindex].Field3 + text;
 									}
 									else
 									{
@@ -864,9 +864,9 @@ namespace NextMIDI_110
 										f,
 										i,
 										p_DataSelect.GetSelectedDataCount(),
-										p_Data[(int)dataindex].Field3.ToString());
+										p_Data[dataindex].Field3.ToString());
 								}
-								p_Data[(int)dataindex].Field3 = f;
+								p_Data[dataindex].Field3 = f;
 								break;
 						}
 					}

@@ -17,7 +17,7 @@ namespace NextMIDI110.DataElement
 		{
 			get
 			{
-				return 17;
+				return DataType.MIDIBeat;
 			}
 		}
 

@@ -25,7 +25,7 @@ namespace NextMIDI110.DataElement
         /// <summary>
         /// Type code 3 identifies control-change data among the event classes.
         /// </summary>
-        public override int DType { get { return 3; } }
+        public override int DType { get { return DataType.MIDICC; } }
         public int MultiID{
             get{ return this.CCNum;}
             set{

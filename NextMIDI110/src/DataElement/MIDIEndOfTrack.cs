@@ -21,7 +21,7 @@ namespace NextMIDI110.DataElement
 		{
 			get
 			{
-				return 16;
+				return DataType.MIDIEndOfTrack;
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace NextMIDI110.DataElement
         private Regex rInput = new Regex(@"\s*(([0-9A-F]{2})\s*)+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
         private Regex rSplit = new Regex(@"\s*(?<data>([0-9A-F]{2}))(?<after>.*)", RegexOptions.Compiled | RegexOptions.IgnoreCase);
         #region overrides
-        public override int DType { get { return 6; } }
+        public override int DType { get { return DataType.MIDIExclusive; } }
 
         public override string ReadFormat { get { return "F0([0-9A-F]{2})*F7"; } }
         /// <summary>

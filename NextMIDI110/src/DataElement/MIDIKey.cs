@@ -16,7 +16,7 @@ namespace NextMIDI110.DataElement
 		{
 			get
 			{
-				return 18;
+				return DataType.MIDIKey;
 			}
 		}
 

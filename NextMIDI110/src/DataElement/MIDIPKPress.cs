@@ -19,7 +19,7 @@ namespace NextMIDI110.DataElement
         /// <summary>
         /// Type code 8 identifies key-pressure data.
         /// </summary>
-        public override int DType { get { return 8; } }
+        public override int DType { get { return DataType.MIDIPKPress; } }
         public int MultiID
         {
             get { return this.NoteHeight; }

@@ -15,7 +15,7 @@ namespace NextMIDI110.DataElement
 		{
 			get
 			{
-				return 5;
+				return DataType.MIDIPitch;
 			}
 		}
 

@@ -5,7 +5,7 @@ namespace NextMIDI110.DataElement {
 
 		public override int DType {
 			get {
-				return 19;
+				return DataType.MIDIRight;
 			}
 		}
 

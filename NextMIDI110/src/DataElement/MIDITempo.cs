@@ -10,7 +10,7 @@ namespace NextMIDI110.DataElement {
 
 		public override int DType {
 			get {
-				return 11;
+				return DataType.MIDITempo;
 			}
 		}
 		public override string Field1 {

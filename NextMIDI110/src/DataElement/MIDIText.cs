@@ -14,7 +14,7 @@ namespace NextMIDI110.DataElement
 		{
 			get
 			{
-				return 14;
+				return DataType.MIDIText;
 			}
 		}
 

@@ -27,7 +27,7 @@ namespace NextMIDI110.DataElement
 		{
 			get
 			{
-				return 10;
+				return DataType.NextMIDIProgram;
 			}
 		}
 

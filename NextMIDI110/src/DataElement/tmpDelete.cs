@@ -7,7 +7,7 @@ namespace NextMIDI110.DataElement
     {
         public override int DType
         {
-            get { return 9; }
+            get { return DataType.tmpDelete; }
         }
     }
 }

@@ -27,7 +27,7 @@ namespace NextMIDI_110.Wrapper
             if (p_DataManager == null)
             {
                 // 8192 is returned when no manager is attached. It does not come from the ID key.
-                return 8192;
+                return DataType.Invalid;
             }
             return p_DataManager.GetFreeTypeID();
         }
