@@ -217,8 +217,8 @@ namespace NextMIDI110.File
                     return;
                 }
 
-                // SysEx messages get their length byte inserted before the delta is counted, so
-                // the track length matches what is actually written.
+                // SysEx and meta events get their length as a variable-length quantity before the
+                // delta is counted, so the track length matches what is actually written.
                 Byte[] WriteData = ExclusiveConvert(data.Data);
 
                 // A delta is relative to the previous event; events at ticks 100 and 160 give a
@@ -351,37 +351,26 @@ namespace NextMIDI110.File
             {
                 return data;
             }
-            // A meta body of 128 to 255 bytes needs a two-byte variable-length quantity.
-            if (data[0] == 0xFF && data[2] >= 0x80)
-            {
-                Byte[] Meta = new Byte[data.Length + 1];
-                Meta[0] = 0xFF;
-                Meta[1] = data[1];
-                Meta[2] = 0x81;
-                Meta[3] = (Byte)(data[2] & 0x7F);
-                Array.Copy(data, 3, Meta, 4, data.Length - 3);
-                return Meta;
-            }
-            if (data[0] != 0xF0)
+            if (data[0] != 0xF0 && data[0] != 0xFF)
             {
                 return data;
             }
-            int len = data.Length - 1;
+            // SysEx is F0 and its body; a meta event is FF, type, its one-byte length and body.
+            // Both go out with the body length as a variable-length quantity of 7-bit groups,
+            // high group first, with the top bit set on every byte except the last.
+            int head = (data[0] == 0xFF) ? 2 : 1;
+            int skip = (data[0] == 0xFF) ? 3 : 1;
+            int len = data.Length - skip;
             int n = 1;
             while (n < 5 && (len >> (7 * n)) != 0) { n++; }
-            Byte[] WriteData = new Byte[data.Length + n];
+            Byte[] WriteData = new Byte[head + n + len];
 
-            WriteData[0] = 0xF0;
-            // The length is stored as a variable-length quantity of 7-bit groups, high group
-            // first, with the top bit set on every byte except the last.
+            Array.Copy(data, WriteData, head);
             for (int k = 0; k < n; k++)
             {
-                WriteData[1 + k] = (Byte)(((len >> (7 * (n - 1 - k))) & 0x7F) | (k < n - 1 ? 0x80 : 0x00));
+                WriteData[head + k] = (Byte)(((len >> (7 * (n - 1 - k))) & 0x7F) | (k < n - 1 ? 0x80 : 0x00));
             }
-            for (int i = 1; i < data.Length; i++)
-            {
-                WriteData[i + n] = data[i];
-            }
+            Array.Copy(data, skip, WriteData, head + n, len);
             return WriteData;
 
         }
