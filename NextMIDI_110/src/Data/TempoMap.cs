@@ -28,12 +28,12 @@ namespace NextMIDI_110.Data
                 return (int)(MilliSecond * 120 * (AnPerQN / 60000.0f));
                 }
             // A time at or before the first tempo event is still within the default 120 BPM span.
-            if ((int)(60000 * (p_TempoMapData[0].Tick / 120.0f / AnPerQN)) >= MilliSecond)
+            int oldMilliSec = (int)(60000 * (p_TempoMapData[0].Tick / 120.0f / AnPerQN));
+            if (oldMilliSec >= MilliSecond)
                 {
                 return (int)(((MilliSecond * 120.0f) / 60000.0f) * AnPerQN);
                 }
 
-            int oldMilliSec = (int)(60000 * (p_TempoMapData[0].Tick / 120.0f / AnPerQN));
             int MilliSec = oldMilliSec;
             // Milliseconds are summed segment by segment with each truncated to int, so long maps
             // drift by up to a millisecond per segment.
