@@ -203,6 +203,8 @@ namespace NextMIDI.Tests
 				MIDIData data = main.Get<MIDIData>("mididata");
 				DataSelect select = main.Get<DataSelect>("dataselect");
 				data.GetTrackInfo(data.GetTrackID(3)).Title = "Strings";
+				// An instrument map that this machine does not have: the track keeps its name for it.
+				data.GetTrackInfo(data.GetTrackID(3)).TrackInst = "GS";
 				select.SetViewTrackID(0, data.GetTrackID(1));
 				select.SetViewTrackID(1, data.GetTrackID(3));
 				main.Get<ToolStripMenuItem>("nmmShowTrack").PerformClick();
@@ -210,6 +212,7 @@ namespace NextMIDI.Tests
 
 				UIHelper.Field<ComboBox>(track, "cbbSyncID").SelectedItem = 1;
 				Assert.Equal("Strings", UIHelper.Field<TextBox>(track, "txtTrackName").Text);
+				Assert.Equal("GS", data.GetTrackInfo(data.GetTrackID(3)).TrackInst);
 
 				int second = data.GetTrackID(2);
 				PickTrackRow(track, 2);

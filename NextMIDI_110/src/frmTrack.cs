@@ -336,6 +336,8 @@ namespace NextMIDI_110
             TrackInfo ti = this.p_MIDIData.GetTrackInfo(this.p_DataSelect.GetViewTrackID(this.WSyncID));
 
             if (ti == null) { return; }
+            // No selection (a map that is not installed): the track keeps its map name.
+            if (this.cbbTrackInst.SelectedItem == null) { return; }
             
             // The selected map title is stored as text; the empty first item clears the mapping.
             ti.TrackInst = this.cbbTrackInst.SelectedItem.ToString();
